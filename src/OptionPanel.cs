@@ -1,0 +1,5 @@
+/// <summary>
+/// Options panel; all behaviour comes from OptionBasePanel.
+/// </summary>
+public class OptionPanel : OptionBasePanel {
+}

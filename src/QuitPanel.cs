@@ -1,0 +1,5 @@
+/// <summary>
+/// Quit panel; all behaviour comes from OptionBasePanel.
+/// </summary>
+public class QuitPanel : OptionBasePanel {
+}
