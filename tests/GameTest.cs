@@ -7,15 +7,23 @@ using Xunit;
 
 public abstract class GameTest : IDisposable {
 	protected GameTest() {
-		EngineHost.Reset();
-		Messenger.Cleanup();
+		Clear();
 		EngineHost.Echo = false;
 		Scenes.RegisterAll();
 	}
 
 	public void Dispose() {
+		Clear();
+	}
+
+	static void Clear() {
 		EngineHost.Reset();
 		Messenger.Cleanup();
+		FingerGestures.Reset();
+		GA.API.Events.Clear();
+		Unibiller.clearTransactions();
+		GameCenterSingleton.Instance.RefusedScores.Clear();
+		I2.Loc.LocalizationManager.CurrentLanguage = "English";
 	}
 
 	protected static void Boot() {
