@@ -43,8 +43,9 @@ namespace UnityEngine {
 		}
 
 		public static void RegisterScene(string name, Action build) {
-			Application.scenes.RemoveAll(s => s.Key == name);
-			Application.scenes.Add(new KeyValuePair<string, Action>(name, build));
+			int i = Application.scenes.FindIndex(s => s.Key == name);
+			KeyValuePair<string, Action> scene = new KeyValuePair<string, Action>(name, build);
+			if (i >= 0) Application.scenes[i] = scene; else Application.scenes.Add(scene);
 		}
 
 		// Runs build with awakening deferred, then wakes every new object in creation order, as a scene load does.

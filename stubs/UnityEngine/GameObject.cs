@@ -10,7 +10,6 @@ namespace UnityEngine {
 		internal bool activeFlag = true, keepOnLoad, prefabAsset;
 		readonly Transform tr;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) {
 			objName = name;
 			tr = new Transform();

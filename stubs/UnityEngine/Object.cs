@@ -61,7 +61,6 @@ namespace UnityEngine {
 		public static T[] FindObjectsOfType<T>() where T : Object { return (T[])FindObjectsOfType(typeof(T)); }
 		public static Object[] FindSceneObjectsOfType(Type type) { return FindObjectsOfType(type); }
 		public static Object FindObjectOfType(Type type) { Object[] a = FindObjectsOfType(type); return a.Length > 0 ? a[0] : null; }
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 
 		// ---- destruction ----
 		internal static void ProcessDestroys() {
@@ -174,7 +173,7 @@ namespace UnityEngine {
 				foreach (FieldInfo f in k.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)) {
 					if (engine) { list.Add(f); continue; }
 					if (typeof(Delegate).IsAssignableFrom(f.FieldType) || typeof(IDictionary).IsAssignableFrom(f.FieldType)) continue;
-					if ((f.IsPublic && !f.IsNotSerialized && !f.IsInitOnly) || f.IsDefined(typeof(SerializeField), false)) list.Add(f);
+					if ((f.IsPublic && !f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsInitOnly) || f.IsDefined(typeof(SerializeField), false)) list.Add(f);
 				}
 			}
 			fieldCache[t] = list;
@@ -200,7 +199,7 @@ namespace UnityEngine {
 				foreach (object e in (IList)v) l.Add(CopyValue(e, map));
 				return l;
 			}
-			if ((t.Attributes & TypeAttributes.Serializable) != 0 && !(v is Delegate)) {
+			if (t.IsDefined(typeof(SerializableAttribute), false) && !(v is Delegate)) {
 				object n = New(t);
 				foreach (FieldInfo f in SerializedFields(t)) f.SetValue(n, CopyValue(f.GetValue(v), map));
 				return n;
