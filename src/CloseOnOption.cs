@@ -7,10 +7,11 @@ public class CloseOnOption : MonoBehaviour {
 	
 	private void Awake() {
 		panel = GetComponent<UIPanel> ();
-	
+		Messenger.AddListener("OnDisplayOptions", OnDisplayOptions);
 	}
 
 	private void OnDestroy() {
+		Messenger.RemoveListener("OnDisplayOptions", OnDisplayOptions);
 	}
 
 	/// <summary>

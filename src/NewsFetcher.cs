@@ -9,7 +9,7 @@ using Unibill.Impl;
 
 public class NewsFetcher : MonoBehaviour {
 	int lastItemId;
-	string url = "http://games.example/shadowknight/news/";
+	[SerializeField] string url = "http://games.example/shadowknight/news/";
 	void Awake() {
 		Messenger.AddListener("NewsViewed", SaveLastItemId);
 	}

@@ -61,6 +61,7 @@ public class SceneManager : MonoBehaviour {
   public Vector3 barracksPosition;
   private int originalGoldAmount;
   private int waveCount;
+  private bool levelFinished;
 	#endregion
 	#region Unity methods
 	void Awake () {
@@ -181,6 +182,9 @@ public class SceneManager : MonoBehaviour {
   /// The level counts as won only when some gold remains when it ends.
   /// </summary>
   void LevelFinished () {
+    // The last mob out can end the level twice (no gold left, and the wave done): end it once.
+    if (levelFinished) return;
+    levelFinished = true;
     Messenger.Broadcast("LevelFinished");
     if (goldAmount > 0) {
       Messenger<string, int>.Broadcast("LevelWon", GameManager.Instance.LevelName, goldAmount);

@@ -284,7 +284,7 @@ public class TipManager : MonoBehaviour
 
     void RandomTip() 
     {
-        if (this.gameStarted == false)
+        if (this.gameStarted == false || !GameManager.Instance.ShouldShowTips)
             return;
 
         // The chosen entry may already be null from an earlier pick. In that case DisplayTip
@@ -337,10 +337,11 @@ public class TipManager : MonoBehaviour
             label = this.rightTopLabel;
             break;
         case TipAlignment.RandomAlign:
-            // The random pick can itself be RandomAlign, in which case the method recurses and
-            // picks again.
+            // Only the four corners have a display, so any other pick (RandomAlign too) recurses
+            // and picks again.
             TipAlignment newAlignment = MelreRex.Utils.GetRandomEnum<TipAlignment>();
-            this.SetupTipDisplay(newAlignment);
+            bool corner = newAlignment == TipAlignment.TopLeft || newAlignment == TipAlignment.TopRight || newAlignment == TipAlignment.BottomLeft || newAlignment == TipAlignment.BottomRight;
+            this.SetupTipDisplay(corner ? newAlignment : TipAlignment.RandomAlign);
             return;
         default:
             Debug.LogError("Unknown alignment: " + alignment);

@@ -8,6 +8,16 @@ public class TutorialDeleteAfterFinished : MonoBehaviour
     [SerializeField]
     private bool destroyGameObject;
 
+    void Awake()
+    {
+        Messenger.AddListener("OnTutorialFinished", OnTutorialFinished);
+    }
+
+    void OnDestroy()
+    {
+        Messenger.RemoveListener("OnTutorialFinished", OnTutorialFinished);
+    }
+
     void OnTutorialFinished()
     {
         if( destroyGameObject )

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public class AudioController : SingletonMonoBehaviour<AudioController> {
-	// Played sounds last this long (seconds of game time); there are no clips to measure here.
+	// Played sounds last this long (seconds of unscaled time); there are no clips to measure here.
 	public float soundLength = 2f;
 
 	float globalVolume = 1f;
@@ -97,7 +97,8 @@ public class AudioObject : MonoBehaviour {
 
 	void Update() {
 		if (!playing) return;
-		float dt = Time.deltaTime;
+		// Sounds play and fade on unscaled time, as audio does while the game is paused.
+		float dt = EngineHost.FrameTime;
 		played += dt;
 		if (fadeLeft > 0f) {
 			fadeLeft -= dt;

@@ -13,7 +13,7 @@ namespace UnityEngine {
 
 		public static string loadedLevelName { get; private set; } = "";
 		public static int loadedLevel { get; private set; }
-		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+		public static RuntimePlatform platform { get { return EngineHost.Platform; } }
 		public static bool isEditor { get { return false; } }
 		public static bool isPlaying { get { return true; } }
 		public static string streamingAssetsPath { get { return System.IO.Path.Combine(EngineHost.DataPath, "StreamingAssets"); } }

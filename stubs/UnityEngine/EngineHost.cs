@@ -12,6 +12,8 @@ namespace UnityEngine {
 		public static string DataPath = AppContext.BaseDirectory;
 		// Set by Application.Quit (the player would exit here).
 		public static bool QuitRequested;
+		// The device the game runs on (Application.platform).
+		public static RuntimePlatform Platform = RuntimePlatform.LinuxPlayer;
 		static string prefsFile;
 		public static string PlayerPrefsFile { get { return prefsFile; } set { prefsFile = value; PlayerPrefs.LoadFile(); } }
 
@@ -39,6 +41,7 @@ namespace UnityEngine {
 			Screen.Set(1024, 768);
 			Log.Clear();
 			QuitRequested = false;
+			Platform = RuntimePlatform.LinuxPlayer;
 			FrameTime = 1f / 30f;
 		}
 

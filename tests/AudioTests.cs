@@ -1,0 +1,105 @@
+using System.Linq;
+using PathologicalGames;
+using UnityEngine;
+using Xunit;
+
+public class AudioTests : GameTest {
+	static int Played(string id) { return EngineHost.Log.Count(l => l == "Audio: play " + id); }
+	static AudioObject Playing(string id) { return Object.FindObjectsOfType<AudioObject>().FirstOrDefault(a => a.audioID == id); }
+
+	static void Level() {
+		GameManager.Instance.LevelName = "Level 1";
+		Application.LoadLevel("Level 1");
+		EngineHost.RunFrames(10);
+		Messenger.Broadcast("FadeFinished");
+	}
+
+	[Fact]
+	public void MusicPlaysSnippetsLoopDuringPlayAndFadeWhenTheLevelIsLeft() {
+		Boot();
+		AudioObject music = AudioController.GetCurrentMusic();
+		Assert.Equal("Full music", music.audioID);
+		Level();
+		Assert.Null(Playing("Snippets"));
+
+		UICamera.Click(GameObject.Find("Dungeon UI/StartPause"));
+		Assert.True(Playing("Snippets").IsPlaying());
+		float first = Time.time;
+		Assert.True(EngineHost.RunUntil(() => Played("Snippets") == 2, 30 * 30));
+		Assert.InRange(Time.time - first, 5f, 18f);
+
+		// Leaving the level from the options (paused) fades the playing snippet out; the music plays on.
+		AudioObject snippet = Playing("Snippets");
+		UICamera.Click(GameObject.Find("Options Button"));
+		EngineHost.RunFrames(5);
+		UICamera.Click(GameObject.Find(Scenes.OptionsPanel + "/Main Menu"));
+		EngineHost.RunFrames(6);
+		Assert.InRange(snippet.volume, 0.1f, 0.9f);
+		EngineHost.RunFrames(10);
+		Assert.Null(Playing("Snippets"));
+		Assert.Same(music, AudioController.GetCurrentMusic());
+		Assert.True(music.IsPlaying());
+
+		// No more snippets until the next level starts.
+		Level();
+		EngineHost.RunSeconds(20f);
+		Assert.Equal(2, Played("Snippets"));
+		UICamera.Click(GameObject.Find("Dungeon UI/StartPause"));
+		Assert.Equal(3, Played("Snippets"));
+		Assert.Equal(1, Played("Full music"));
+
+		Messenger<float>.Broadcast(VolumeMapper.GetEvent(VolumeMapper.VolumeType.Effects), 0.3f);
+		Assert.Equal(0.3f, AudioController.GetCategoryVolume("Sound Effects"));
+		Assert.Equal(1f, AudioController.GetCategoryVolume("Music"));
+	}
+
+	[Fact]
+	public void UnitsPlayTheirCombatSounds() {
+		Boot();
+		Level();
+		Transform dwarf = PoolManager.Pools["minions"].Spawn(Scenes.Minion("Dwarf").unitPrefab, Scenes.BarracksPosition, Quaternion.identity);
+		dwarf.SendMessage("OnWalkIn", new Vector3(4f, 0f, 1f));
+		Transform elf = PoolManager.Pools["minions"].Spawn(Scenes.Minion("Elf").unitPrefab, Scenes.BarracksPosition, Quaternion.identity);
+		elf.SendMessage("OnWalkIn", new Vector3(6f, 0f, -2f));
+		EngineHost.RunFrames(60);
+		UICamera.Click(GameObject.Find("Dungeon UI/StartPause"));
+		Assert.True(EngineHost.RunUntil(() => Played("Dwarf melee") > 0, 30 * 60));
+		float hit = Time.time;
+		// A melee swing sounds twice: at once and again 0.75 to 1.75 s later.
+		Assert.True(EngineHost.RunUntil(() => Played("Dwarf melee") > 1, 30 * 3));
+		Assert.InRange(Time.time - hit, 0.75f, 1.8f);
+		Assert.True(EngineHost.RunUntil(() => Played("Elf range") > 0, 30 * 30));
+		Assert.True(Played("Goblin melee") > 0);
+		Assert.Equal(0, Played("Dwarf range"));
+	}
+
+	[Fact]
+	public void MusicTriggerFadesTheMusicAndTheCameraOut() {
+		AudioSource music = null;
+		Camera cam = null;
+		EngineHost.Build(() => {
+			GameObject go = Scenes.Object("Music Trigger");
+			go.transform.position = new Vector3(0f, 0f, 10f);
+			go.AddComponent<BoxCollider>().isTrigger = true;
+			music = go.AddComponent<AudioSource>();
+			go.AddComponent<MusicTrigger>().Set("audio", music).Set("fadeTime", 2f);
+			GameObject flyer = Scenes.Object("Trailer Camera", null, "MainCamera");
+			cam = flyer.AddComponent<Camera>();
+			flyer.AddComponent<BoxCollider>();
+			flyer.AddComponent<Rigidbody>().velocity = new Vector3(0f, 0f, 5f);
+		});
+		music.Play();
+		EngineHost.RunSeconds(1f);
+		Assert.Equal(1f, music.volume);
+		Assert.True(EngineHost.RunUntil(() => music.volume < 1f, 60));
+		float start = Time.time;
+		EngineHost.RunSeconds(1f);
+		Assert.InRange(music.volume, 0.4f, 0.6f);
+		EngineHost.RunSeconds(1.1f);
+		Assert.Equal(0f, music.volume);
+		Assert.True(cam.enabled);
+		Assert.True(EngineHost.RunUntil(() => !cam.enabled, 30 * 5));
+		Assert.InRange(Time.time - start, 3.5f, 3.8f);
+		Assert.Equal(1f, CameraFade.Instance.fadeColor.a);
+	}
+}
