@@ -59,7 +59,7 @@ public class TutorialManager : MonoBehaviour {
 		steps = GetComponentsInChildren<TutorialStep>().ToList();
 		// Names compare as text, case-insensitively, so "Step10" sorts before "Step2".
 		IComparer<TutorialStep> nameSorter = new NameSorter();
-		//steps.Sort(nameSorter);
+		steps.Sort(nameSorter);
 
 		// don't allow anything that we haven't selected
 		ClearColliders();
