@@ -1,16 +1,102 @@
-// The start: does the host's part (scenes, device) and runs the game's own code in the engine stand-in.
+// The start: does the host's part (scenes, device) and runs the game's own code in the engine stand-in. It boots
+// "Main Scene" and plays one level as a player would: clicks on the real buttons, taps on the ground.
 using System;
 using UnityEngine;
 
 public static class Program {
+	static string outcome;
+	static int kills, lost;
+
 	public static int Main(string[] args) {
+		string level = args.Length > 0 ? args[0] : "Level 1";
 		EngineHost.PlayerPrefsFile = System.IO.Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.json");
 		Scenes.RegisterAll();
 		Application.LoadLevel(Scenes.MainScene);
+		EngineHost.RunSeconds(1f);
+		Console.WriteLine("Booted " + Application.loadedLevelName + ", run " + AISPlayerPrefs.GetInt("times_run"));
+		Messenger<string, int>.AddListener("LevelWon", (name, gold) => outcome = name + " won with " + gold + " gold");
+		Messenger<string>.AddListener("LevelLost", name => outcome = name + " lost");
+		Messenger<bool, Vector3>.AddListener("UnitKilled", (isMob, at) => { if (isMob) kills++; else lost++; });
+
+		// Play, the first dungeon set, then "Next" until the set that holds the level.
+		Click("UI Root/Main Menu/Play");
+		Click("UI Root/Dungeon List/Dungeon 1");
+		Transform window = UIWindow.current.transform;
+		while (window.Find(level) == null && window.Find("Next") != null) {
+			Click(window.Find("Next").gameObject);
+			window = UIWindow.current.transform;
+		}
+		if (window.Find(level) == null) return Fail("No level button for " + level);
+		Click(window.Find(level).gameObject);
 		EngineHost.RunSeconds(2f);
-		Console.WriteLine("Loaded scene: " + Application.loadedLevelName);
-		Console.WriteLine("Run count: " + AISPlayerPrefs.GetInt("times_run") + ", levels in metadata: " + (GameManager.Instance.LevelsMetaData != null));
+		if (Application.loadedLevelName == Scenes.MainScene) {
+			Console.WriteLine(level + " is not playable: StoreManager.Purchase refused it (" + (StoreManager.Instance.CanMakePurchases ? "store on" : "demo build, purchases off") + ")");
+			return 0;
+		}
+
+		// The army wheel: a unit each for the first slots, then into the dungeon.
+		if (!EngineHost.RunUntil(() => Find("UI Root (2D) - Selection/Enter Dungeon") != null && Find("UI Root (2D) - Selection/Enter Dungeon").collider.enabled, 600)) return Fail("The dungeon did not load");
+		for (int i = 0; i < Scenes.MinionNames.Length; i++) {
+			string unit = Scenes.MinionNames[i];
+			Click("UI Root (2D) - Selection/Units/" + unit + " Home/" + unit);
+			Click("UI Root (2D) - Selection/Wheel/Slot " + (i + 1));
+		}
+		bool faded = false;
+		Messenger.AddListener("FadeFinished", () => faded = true);
+		Click("UI Root (2D) - Selection/Enter Dungeon");
+		if (!EngineHost.RunUntil(() => faded, 600)) return Fail("The cross fade did not finish");
+		Console.WriteLine("Entered " + level + " with " + string.Join(", ", Scenes.MinionNames) + "; gold " + SceneManager.Instance.GoldAmount + ", mana " + SceneManager.Instance.ManaAmount);
+
+		// The archer at the barracks within range of the gold (a ground tap opens the dial, a turn picks the unit),
+		// start, then the others by the gold as the mana comes in.
+		Place(1, Scenes.BarracksPosition);
+		Click("Dungeon UI/StartPause");
+		EngineHost.RunSeconds(10f);
+		Place(0, new Vector3(8f, 0f, -1f));
+		EngineHost.RunSeconds(10f);
+		Place(2, new Vector3(7f, 0f, -1f));
+		Console.WriteLine("Placed minions: " + Minions() + "; gold " + SceneManager.Instance.GoldAmount + ", mana " + SceneManager.Instance.ManaAmount);
+		if (!EngineHost.RunUntil(() => outcome != null, 30 * 600)) return Fail("The level did not end");
+		Console.WriteLine(outcome + "; mobs killed: " + kills + ", minions lost: " + lost + ", gold left " + SceneManager.Instance.GoldAmount);
+		Console.WriteLine("Saved: " + level + " status " + GameManager.Instance.GetLevelCompletionStatus(level) + ", best gold " + AISPlayerPrefs.GetInt(level + "-Gold"));
 		AISPlayerPrefs.Save();
 		return 0;
+	}
+
+	static GameObject Find(string path) { return GameObject.Find(path); }
+
+	static void Click(string path) {
+		GameObject go = Find(path);
+		if (go == null) throw new InvalidOperationException("No object at " + path);
+		Click(go);
+	}
+
+	static void Click(GameObject go) {
+		if (!UICamera.Click(go)) throw new InvalidOperationException("Could not click " + go.name);
+		EngineHost.RunSeconds(0.5f);
+	}
+
+	// A tap on the ground, then the new-unit dial turned by the slot's angle and its selection clicked.
+	static void Place(int slot, Vector3 point) {
+		FingerGestures.Tap(Camera.main.WorldToScreenPoint(point));
+		EngineHost.RunFrames(2);
+		Transform menu = Find("Popup Menu").transform.Find("New Unit Menu");
+		GameObject quarter = menu.Find("Top Right").gameObject;
+		UICamera.Press(quarter, true);
+		UICamera.Drag(quarter, new Vector2(0f, slot * 45f * 2f));
+		UICamera.Press(quarter, false);
+		EngineHost.RunFrames(2);
+		Click(menu.Find("Selection").gameObject);
+	}
+
+	static string Minions() {
+		System.Collections.Generic.List<string> names = new System.Collections.Generic.List<string>();
+		foreach (Transform t in PathologicalGames.PoolManager.Pools["minions"]) names.Add(t.name);
+		return string.Join(", ", names);
+	}
+
+	static int Fail(string why) {
+		Console.WriteLine(why);
+		return 1;
 	}
 }

@@ -1,13 +1,12 @@
-// J2/J12: the main menu's windows (main menu, dungeon list, level list, quit panel, back button) and the contents
+// J2/J12: the main menu's windows (main menu, dungeon list opening the first set's levels, quit panel, back button) and the contents
 // of the persistent options window prefab (options button and options panel).
-using System.Reflection;
 using UnityEngine;
 
 public static partial class Scenes {
-	public const string MainMenu = "Main Menu", DungeonList = "Dungeon List", LevelList = "Level List";
+	public const string MainMenu = "Main Menu", DungeonList = "Dungeon List", LevelList = "Dungeons Green";
 	public const string QuitPanelName = "Quit Panel", OptionsPanel = "Options Panel";
 
-	static partial void AddMenuWindows(Transform ui) {
+	static partial void AddMenuWindows(Transform ui, GameObject optionWindow) {
 		MenuClickable("Back Button", ui).AddComponent<BackButton>().GetComponent<UIKeyBinding>().keyCode = KeyCode.Escape;
 
 		GameObject menu = Object(MainMenu, ui);
@@ -22,10 +21,9 @@ public static partial class Scenes {
 
 		// The dungeon list that the Play button shows, and StartWithDungeons reopens after a level.
 		UIPanel dungeons = MenuWindow(DungeonList, ui, true, false);
-		UIPanel levels = MenuWindow(LevelList, ui, true, false);
+		UIPanel levels = ui.Find(LevelList).GetComponent<UIPanel>();
 		MenuClickable("Dungeon 1", dungeons.transform).AddComponent<UIWindowButton>().Set("action", UIWindowAction.Show).Set("nextPanel", levels);
 		MenuClickable("Back", dungeons.transform).AddComponent<LevelSelectBackButton>();
-		MenuClickable("Back", levels.transform).AddComponent<UIWindowButton>().Set("action", UIWindowAction.GoBack);
 		MenuClickable("Close", levels.transform).AddComponent<UIWindowButton>().Set("action", UIWindowAction.Close);
 		play.AddComponent<ShowWindow>().Set("window", dungeons);
 		play.AddComponent<StartWithDungeons>();
@@ -37,9 +35,7 @@ public static partial class Scenes {
 		quitPanel.gameObject.AddComponent<QuitPanel>().Set("optionDoneButton", MenuDone(quitPanel.transform));
 		quit.AddComponent<QuitButton>().Set("quitPanel", quitPanel);
 
-		GameObject init = GameObject.Find("InitializeSingletons");
-		FieldInfo prefab = typeof(InitializeSingletons).GetField("optionUIWindow", BindingFlags.Instance | BindingFlags.NonPublic);
-		AddOptionsContents((GameObject)prefab.GetValue(init.GetComponent<InitializeSingletons>()));
+		AddOptionsContents(optionWindow);
 	}
 
 	// The options window (a persistent singleton): its button opens the options panel in every scene.

@@ -27,7 +27,6 @@ public class AnalyticsTests : GameTest {
 	// The area follows the dungeon's UpdateGAArea once the fade into the dungeon ends.
 	[Fact]
 	public void ALevelPlayedFromTheSelectionReportsItsDesignEvents() {
-		GA.SettingsGA.SetCustomArea(null);
 		EnterLevel1();
 		Assert.Equal(1f, Value("minions:selection:Melee:Dwarf"));
 		Assert.Equal(1f, Value("minions:selection:Dwarf:Melee"));

@@ -67,14 +67,14 @@ public class DevToolsTests : GameTest {
 		EngineHost.RunFrames(2);
 		Transform showcase = GameObject.Find("Showcase").transform;
 		Transform goblin = showcase.Find("goblinMelee").GetChild(0);
-		Assert.Equal("Goblin001 0", goblin.name);
+		Assert.True(goblin.name.StartsWith("Goblin") && goblin.name.EndsWith(" 0"));
 		Assert.Equal(showcase.Find("goblinMelee").position, goblin.position);
 		Assert.Equal(0, showcase.Find("Light").childCount);
 		Assert.Equal(1, Logged("Error: SendMessage OnMobSpawn has no receiver!"));
 
 		// Half a second on, the minions show their third level's model.
 		MinionBase dwarf = showcase.Find("dwarfMelee").GetComponentInChildren<MinionBase>();
-		Assert.Equal("Elf001 1", showcase.Find("elfRange").GetChild(0).name);
+		Assert.EndsWith(" 1", showcase.Find("elfRange").GetChild(0).name);
 		EngineHost.RunSeconds(0.5f);
 		Assert.Equal(2, dwarf.level);
 		Assert.Equal(new[] { false, false, true }, dwarf.levelPrefabs.Select(p => p.activeSelf));

@@ -21,6 +21,7 @@ public abstract class GameTest : IDisposable {
 		Messenger.Cleanup();
 		FingerGestures.Reset();
 		GA.API.Events.Clear();
+		GA.SettingsGA.SetCustomArea(null);
 		Unibiller.clearTransactions();
 		GameCenterSingleton.Instance.RefusedScores.Clear();
 		I2.Loc.LocalizationManager.CurrentLanguage = "English";

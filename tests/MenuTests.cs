@@ -32,7 +32,7 @@ public class MenuTests : GameTest {
 		Assert.True(back.enabled);
 		Click(UI("Dungeon List/Dungeon 1"));
 		Assert.Same(levels, UIWindow.current);
-		Click(UI("Level List/Back"));
+		Click(UI(Scenes.LevelList + "/Back"));
 		Assert.Same(dungeons, UIWindow.current);
 		Click(back.gameObject);
 		Assert.Same(menu, UIWindow.current);
@@ -43,7 +43,7 @@ public class MenuTests : GameTest {
 		Assert.Same(menu, UIWindow.current);
 		Click(UI("Main Menu/Play"));
 		Click(UI("Dungeon List/Dungeon 1"));
-		Click(UI("Level List/Close"));
+		Click(UI(Scenes.LevelList + "/Close"));
 		Assert.Null(UIWindow.current);
 		Assert.False(levels.gameObject.activeSelf);
 		Assert.False(dungeons.gameObject.activeSelf);
