@@ -44,4 +44,8 @@ public class TutorialUIUpdateMinion : MonoBehaviour {
 		// stop listening
 		ObjectSelector.MinionTapped -= onMinionTapped;
 	}
+
+	void OnDestroy() {
+		ObjectSelector.MinionTapped -= onMinionTapped;
+	}
 }

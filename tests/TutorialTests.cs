@@ -167,4 +167,23 @@ public class TutorialTests : GameTest {
 		Messenger.Broadcast("HideValidBlock");
 		Assert.False(block.enabled);
 	}
+
+	// Leaving at the step that waits for a minion tap: a later level's minion taps still open the minion's dial.
+	[Fact]
+	public void ALevelAfterATutorialLeftAtTheMinionStepStillOpensTheMinionDial() {
+		Tutorial();
+		Play(10);
+		GameManager.Instance.LevelName = "Level 1";
+		Application.LoadLevel("Level 1");
+		EngineHost.RunFrames(2);
+		BaseConfig[] army = new BaseConfig[8];
+		army[0] = Scenes.Minion("Human");
+		Messenger<BaseConfig[]>.Broadcast("AssignSelections", army);
+		Messenger.Broadcast("FadeFinished");
+		Messenger<MenuArgs>.Broadcast("DeployMinion", new MenuArgs(army[0], Scenes.BarracksPosition));
+		EngineHost.RunSeconds(0.5f);
+		Tap(Placed.transform.position + Vector3.up * 0.5f);
+		EngineHost.RunFrames(2);
+		Assert.True(Find("Popup Menu").transform.Find("Existing Minion Menu").gameObject.activeSelf);
+	}
 }
