@@ -29,7 +29,8 @@ public class AIMainLoop : MonoBehaviour
 
 	public void StartMainLoop()
 	{
-		// Each call starts another independent loop.
+		// Each call starts another independent loop; a unit back from its pool fights again.
+		continueLoop = true;
 		StartCoroutine(mainLoop());
     }
 

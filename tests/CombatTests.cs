@@ -41,6 +41,20 @@ public class CombatTests : DungeonTest {
 		Assert.DoesNotContain(PoolManager.Pools["mobs"], t => t == dead.transform);
 	}
 
+	// A minion placed again after one of its kind died comes back from the pool and fights like the first.
+	[Fact]
+	public void AMinionReusedFromThePoolAfterDyingFightsAgain() {
+		EnterLevel();
+		GameObject first = Place("Dwarf", new Vector3(7f, 0f, 1f));
+		first.GetComponent<AICombat>().Hit(1000, AttackType.Range);
+		EngineHost.RunSeconds(11f);
+		Assert.False(first.activeSelf);
+		GameObject dwarf = Place("Dwarf", new Vector3(7f, 0f, 1f));
+		Assert.Same(first, dwarf);
+		StartWaves();
+		Assert.True(EngineHost.RunUntil(() => dwarf.GetComponent<AICombat>().fightMode == AICombat.FightMode.MeleeAttack, 30 * 30));
+	}
+
 	[Fact]
 	public void HitsRollBelowTheAttackAndPassTheDefenceUntilHealthIsBelowZero() {
 		EnterLevel();
