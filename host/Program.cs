@@ -47,14 +47,14 @@ public static class Program {
 		if (!EngineHost.RunUntil(() => faded, 600)) return Fail("The cross fade did not finish");
 		Console.WriteLine("Entered " + level + " with " + string.Join(", ", Scenes.MinionNames) + "; gold " + SceneManager.Instance.GoldAmount + ", mana " + SceneManager.Instance.ManaAmount);
 
-		// The archer at the barracks within range of the gold (a ground tap opens the dial, a turn picks the unit),
-		// start, then the others by the gold as the mana comes in.
-		Place(1, Scenes.BarracksPosition);
+		// Start, then a minion on the way to the gold each time the mana has grown (a ground tap opens the dial, a
+		// turn picks the unit).
 		Click("Dungeon UI/StartPause");
-		EngineHost.RunSeconds(10f);
-		Place(0, new Vector3(8f, 0f, -1f));
-		EngineHost.RunSeconds(10f);
-		Place(2, new Vector3(7f, 0f, -1f));
+		Vector3[] spots = { new Vector3(5.5f, 0f, 1.5f), new Vector3(6.5f, 0f, 0.5f), new Vector3(7.5f, 0f, 0.5f) };
+		for (int i = 0; i < spots.Length; i++) {
+			EngineHost.RunSeconds(5f);
+			Place(i, spots[i]);
+		}
 		Console.WriteLine("Placed minions: " + Minions() + "; gold " + SceneManager.Instance.GoldAmount + ", mana " + SceneManager.Instance.ManaAmount);
 		if (!EngineHost.RunUntil(() => outcome != null, 30 * 600)) return Fail("The level did not end");
 		Console.WriteLine(outcome + "; mobs killed: " + kills + ", minions lost: " + lost + ", gold left " + SceneManager.Instance.GoldAmount);
@@ -86,7 +86,8 @@ public static class Program {
 		UICamera.Drag(quarter, new Vector2(0f, slot * 45f * 2f));
 		UICamera.Press(quarter, false);
 		EngineHost.RunFrames(2);
-		Click(menu.Find("Selection").gameObject);
+		if (!UICamera.Click(menu.Find("Selection").gameObject)) Console.WriteLine("The dial refused slot " + slot + ": not enough gold or mana");
+		EngineHost.RunSeconds(0.5f);
 	}
 
 	static string Minions() {
