@@ -208,7 +208,7 @@ public static partial class Scenes {
 		rig.AddComponent<CameraController>();
 
 		Transform ui = UIRoot("Dungeon UI");
-		GameObject startPause = DungeonButton("StartPause", ui);
+		GameObject startPause = ClickableUI("StartPause", ui);
 		startPause.AddComponent<UIStartPauseButton>();
 		Object("Gold Label", ui).AddComponent<UILabel>().gameObject.AddComponent<UIGoldDisplay>();
 		Object("Mana Label", ui).AddComponent<UILabel>().gameObject.AddComponent<UIManaDisplay>();
@@ -220,10 +220,10 @@ public static partial class Scenes {
 
 		GameObject end = Object("EndGame", ui);
 		end.AddComponent<TweenScale>().from = Vector3.zero;
-		EndGameButton endButton = DungeonButton("EndGameButton", end.transform).AddComponent<EndGameButton>();
+		EndGameButton endButton = ClickableUI("EndGameButton", end.transform).AddComponent<EndGameButton>();
 		end.AddComponent<EndGame>().Set("wonMessage", "Victory!").Set("lostMessage", "Defeat!")
 			.Set("label", Object("Message", end.transform).AddComponent<UILabel>()).Set("endGamebutton", endButton);
-		PlayAgain again = DungeonButton("PlayAgain", end.transform).AddComponent<PlayAgain>();
+		PlayAgain again = ClickableUI("PlayAgain", end.transform).AddComponent<PlayAgain>();
 		foreach (string icon in new[] { "iconBorder", "iconSwynholt", "iconBarrowhaven", "iconRedkeep", "iconLormoor" })
 			again.Set(icon, Object(icon, again.transform).AddComponent<UISprite>());
 
@@ -233,7 +233,8 @@ public static partial class Scenes {
 		AddDungeonAdsAndLeaderboard(startPause.transform, end.transform);
 	}
 
-	static GameObject DungeonButton(string name, Transform parent) {
+	// A clickable object on the UI layer.
+	static GameObject ClickableUI(string name, Transform parent) {
 		GameObject go = Object(name, parent);
 		go.layer = LayerMask.NameToLayer("UI");
 		go.AddComponent<BoxCollider>();

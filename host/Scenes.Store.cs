@@ -7,7 +7,7 @@ public static partial class Scenes {
 	public static readonly Vector3 StoreOffCamera = new Vector3(0f, -1000f, 0f);
 
 	static partial void AddStoreAndNews(Transform ui) {
-		ShopButton("Store Button", ui).AddComponent<ShowStore>();
+		ClickableUI("Store Button", ui).AddComponent<ShowStore>();
 		GameObject store = Object("Store Panel", ui);
 		store.AddComponent<UIPanel>();
 		TweenPosition slide = store.AddComponent<TweenPosition>();
@@ -15,10 +15,10 @@ public static partial class Scenes {
 		slide.duration = 0.5f;
 		slide.enabled = false;
 		store.AddComponent<StorePanel>().Set("startingPosition", StoreOffCamera);
-		ShopButton("Done", store.transform).AddComponent<StoreDone>();
+		ClickableUI("Done", store.transform).AddComponent<StoreDone>();
 
 		GameObject enhanced = ShopInfoItem("Enhanced", store.transform, LevelLookupTypes.Enhanced, false);
-		ShopButton("Buy", enhanced.transform).AddComponent<StoreItemSelect>()
+		ClickableUI("Buy", enhanced.transform).AddComponent<StoreItemSelect>()
 			.Set("storeItemId", (string)LevelLookup.GetStoreIdForCode(LevelLookupTypes.Enhanced));
 		Transform sets = Object("Dungeon Sets", store.transform).transform;
 		ShopInfoItem("All Dungeons", sets, LevelLookupTypes.BrownRedGold, true).AddComponent<AllDungeonsPurchase>();
@@ -30,24 +30,24 @@ public static partial class Scenes {
 		ShopLabel("Label", restore.transform).text = "Restoring purchases.";
 		RefreshStore refresh = restore.AddComponent<RefreshStore>();
 		restore.active = false;
-		ShopButton("Restore", store.transform).AddComponent<RefreshStoreButton>().Set("restoreWindow", refresh);
-		ShopButton("Reset Purchases", store.transform).AddComponent<ResetPurchases>();
+		ClickableUI("Restore", store.transform).AddComponent<RefreshStoreButton>().Set("restoreWindow", refresh);
+		ClickableUI("Reset Purchases", store.transform).AddComponent<ResetPurchases>();
 
-		ShopButton("More Games", ui).AddComponent<MoreGames>();
+		ClickableUI("More Games", ui).AddComponent<MoreGames>();
 
 		GameObject boards = Object("Leaderboards", ui);
 		UIPanel boardsPanel = boards.AddComponent<UIPanel>();
 		GameLevelsMetaData levels = Resources.Load<GameLevelsMetaData>("GameLevelsMetaData");
 		for (int i = 1; i <= 40; i++) {
-			GameObject entry = ShopButton("Leaderboard " + i, boards.transform);
+			GameObject entry = ClickableUI("Leaderboard " + i, boards.transform);
 			ShopLabel("Title", entry.transform);
 			entry.AddComponent<Leaderboard>().Set("levelData", levels.GetLevelData("Level " + i));
 		}
 		boards.active = false;
-		GameObject board = ShopButton("Leaderboard Button", ui);
+		GameObject board = ClickableUI("Leaderboard Button", ui);
 		board.AddComponent<LeaderboardBtn>().Set("panel", boardsPanel).Set("icon", ShopSprite("Icon", board.transform));
 
-		GameObject news = ShopButton("News", ui);
+		GameObject news = ClickableUI("News", ui);
 		news.AddComponent<NewsRead>();
 		GameObject flash = Object("Label", news.transform);
 		flash.AddComponent<UILabel>();
@@ -63,19 +63,12 @@ public static partial class Scenes {
 
 	// The dungeon's end dialog: its leaderboard button (the start/pause button's ad is in Scenes.Controls.cs).
 	static partial void AddDungeonAdsAndLeaderboard(Transform startPause, Transform endGame) {
-		GameObject board = ShopButton("Leaderboard", endGame);
+		GameObject board = ClickableUI("Leaderboard", endGame);
 		board.AddComponent<ShowLeaderboard>().Set("icon", ShopSprite("Icon", board.transform)).Set("label", ShopLabel("Label", board.transform));
 	}
 
-	static GameObject ShopButton(string name, Transform parent) {
-		GameObject go = Object(name, parent);
-		go.layer = LayerMask.NameToLayer("UI");
-		go.AddComponent<BoxCollider>();
-		return go;
-	}
-
 	static GameObject ShopItem(string name, Transform parent, LevelLookupTypes code, bool isDungeonSet) {
-		GameObject go = ShopButton(name, parent);
+		GameObject go = ClickableUI(name, parent);
 		go.AddComponent<StoreItemManager>().Set("storeCode", code).Set("isDungeonSet", isDungeonSet).Set("gameObjects", new GameObject[0]);
 		return go;
 	}
