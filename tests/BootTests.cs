@@ -33,6 +33,7 @@ public class BootTests : GameTest {
 		Assert.Single(Object.FindObjectsOfType(typeof(GameManager)));
 		Assert.Single(Object.FindObjectsOfType(typeof(OptionWindow)));
 		Assert.Single(Object.FindObjectsOfType(typeof(AudioController)));
+		Assert.Single(Object.FindObjectsOfType(typeof(AnalyticsManager)));
 		Assert.Equal(1, AISPlayerPrefs.GetInt("times_run"));
 	}
 }
