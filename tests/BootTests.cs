@@ -34,6 +34,7 @@ public class BootTests : GameTest {
 		Assert.Single(Object.FindObjectsOfType(typeof(OptionWindow)));
 		Assert.Single(Object.FindObjectsOfType(typeof(AudioController)));
 		Assert.Single(Object.FindObjectsOfType(typeof(AnalyticsManager)));
+		Assert.Single(Object.FindObjectsOfType(typeof(ResolutionSwitchController)));
 		Assert.Equal(1, AISPlayerPrefs.GetInt("times_run"));
 	}
 }
