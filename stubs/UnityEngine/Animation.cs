@@ -34,7 +34,6 @@ namespace UnityEngine {
 			set { m_Time = value; m_Since = Time.time; }
 		}
 
-		public float normalizedTime { get { return time / length; } set { time = value * length; } }
 
 		internal bool IsPlaying {
 			get { return m_Enabled && (playing == WrapMode.Loop || playing == WrapMode.PingPong || playing == WrapMode.ClampForever || time < length); }

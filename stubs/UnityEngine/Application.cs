@@ -20,7 +20,6 @@ namespace UnityEngine {
 
 		public static void LoadLevel(string name) { Queue(name, false); }
 		public static void LoadLevel(int index) { Queue(index >= 0 && index < scenes.Count ? scenes[index].Key : index.ToString(), false); }
-		public static void LoadLevelAdditive(string name) { Queue(name, true); }
 		public static AsyncOperation LoadLevelAsync(string name) { return Queue(name, false); }
 		public static AsyncOperation LoadLevelAdditiveAsync(string name) { return Queue(name, true); }
 

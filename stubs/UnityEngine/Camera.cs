@@ -23,7 +23,6 @@ namespace UnityEngine {
 		public float depth;
 		public int cullingMask = -1;
 		public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
-		public Color backgroundColor = new Color(0.192f, 0.302f, 0.475f, 0.02f);
 		public Rect rect = new Rect(0f, 0f, 1f, 1f);
 		public bool hdr;
 		[SerializeField] float m_Aspect;
@@ -78,13 +77,6 @@ namespace UnityEngine {
 			return new Vector3(0.5f + 0.5f * v.x * k / h.x, 0.5f + 0.5f * v.y * k / h.y, v.z);
 		}
 
-		public Vector3 ViewportToWorldPoint(Vector3 v) {
-			Vector2 h = HalfView;
-			float k = orthographic ? 1f : v.z;
-			Vector3 local = new Vector3((v.x * 2f - 1f) * h.x * k, (v.y * 2f - 1f) * h.y * k, v.z);
-			return transform.position + transform.rotation * local;
-		}
-
 		public Ray ViewportPointToRay(Vector3 v) {
 			Vector2 h = HalfView;
 			Vector3 sx = new Vector3((v.x * 2f - 1f) * h.x, (v.y * 2f - 1f) * h.y, 0f);
@@ -108,7 +100,6 @@ namespace UnityEngine {
 		}
 
 		public Vector3 WorldToScreenPoint(Vector3 p) { return ViewportToScreenPoint(WorldToViewportPoint(p)); }
-		public Vector3 ScreenToWorldPoint(Vector3 s) { return ViewportToWorldPoint(ScreenToViewportPoint(s)); }
 		public Ray ScreenPointToRay(Vector3 s) { return ViewportPointToRay(ScreenToViewportPoint(s)); }
 	}
 }

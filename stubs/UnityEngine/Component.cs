@@ -70,6 +70,5 @@ namespace UnityEngine {
 		}
 		public void CancelInvoke() { Invocation.list.RemoveAll(i => i.owner == this); }
 		public void CancelInvoke(string methodName) { Invocation.list.RemoveAll(i => i.owner == this && i.method == methodName); }
-		public bool IsInvoking(string methodName) { return Invocation.list.Exists(i => i.owner == this && i.method == methodName); }
 	}
 }

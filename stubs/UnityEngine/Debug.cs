@@ -3,16 +3,10 @@ using System;
 
 namespace UnityEngine {
 	public static class Debug {
-		public static bool isDebugBuild { get { return true; } }
-
 		public static void Log(object message) { Write("", message); }
 		public static void LogWarning(object message) { Write("Warning: ", message); }
 		public static void LogError(object message) { Write("Error: ", message); }
 		public static void LogException(Exception exception) { Write("Error: ", exception); }
-
-		public static void DrawLine(Vector3 start, Vector3 end, Color color = default(Color), float duration = 0f) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color = default(Color), float duration = 0f) { }
-		public static void Break() { }
 
 		static void Write(string prefix, object message) {
 			string line = prefix + (message == null ? "Null" : message.ToString());

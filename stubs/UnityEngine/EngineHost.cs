@@ -110,9 +110,7 @@ namespace UnityEngine {
 			}
 		}
 
-		public static void SetScreen(int w, int h) { Screen.Set(w, h); }
 		public static void PressKey(KeyCode key) { Input.PressKey(key); }
-		public static void SetMouse(Vector3 pos, bool down) { Input.SetMouse(pos, down); }
 
 		// Sends OnApplicationPause(paused) to the scene, as a device would when the app goes to the background.
 		public static void Pause(bool paused) { Broadcast("OnApplicationPause", paused); }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Input (keys, mouse, touches) fed by the host, and KeyCode (engine stand-in; no Unity here).
+// Stand-in for Unity's Input (keys) fed by the host, and KeyCode (engine stand-in; no Unity here).
 using System;
 using System.Collections.Generic;
 
@@ -16,43 +16,14 @@ namespace UnityEngine {
 		JoystickButton0 = 330, JoystickButton1, JoystickButton2, JoystickButton3
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-
-	public struct Touch {
-		public int fingerId, tapCount;
-		public Vector2 position, deltaPosition;
-		public float deltaTime;
-		public TouchPhase phase;
-	}
-
-	// A key pressed by the host is held and "down" for the next frame, then released ("up" the frame after).
+	// A key pressed by the host is held and "down" for the next frame, then released.
 	public static class Input {
-		static HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
-		static bool[] mouseHeld = new bool[3], mouseDown = new bool[3], mouseUp = new bool[3];
-
-		public static Vector3 mousePosition { get; private set; }
-		public static bool multiTouchEnabled = true;
+		static HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
 
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-		public static bool GetKey(string name) { return GetKey(ToKey(name)); }
 		public static bool GetKeyDown(string name) { return GetKeyDown(ToKey(name)); }
-		public static bool GetKeyUp(string name) { return GetKeyUp(ToKey(name)); }
-
-		public static bool GetButton(string name) { return false; }
-		public static bool GetButtonDown(string name) { return false; }
-		public static bool GetButtonUp(string name) { return false; }
 		public static float GetAxis(string name) { return 0f; }
-
-		public static bool GetMouseButton(int b) { return b < 3 && mouseHeld[b]; }
-		public static bool GetMouseButtonDown(int b) { return b < 3 && mouseDown[b]; }
-		public static bool GetMouseButtonUp(int b) { return b < 3 && mouseUp[b]; }
-
-		// No touch screen here.
-		public static int touchCount { get { return 0; } }
-		public static Touch[] touches { get { return new Touch[0]; } }
-		public static Touch GetTouch(int index) { throw new IndexOutOfRangeException("Index out of bounds."); }
 
 		// Unity's key names: "a", "1", "up", "left shift", "space", "escape", "return", "f1"...
 		static KeyCode ToKey(string name) {
@@ -75,24 +46,13 @@ namespace UnityEngine {
 		// Host side.
 		internal static void PressKey(KeyCode key) { held.Add(key); down.Add(key); }
 
-		internal static void SetMouse(Vector3 pos, bool pressed) {
-			mousePosition = pos;
-			if (pressed && !mouseHeld[0]) mouseDown[0] = true;
-			if (!pressed && mouseHeld[0]) mouseUp[0] = true;
-			mouseHeld[0] = pressed;
-		}
-
 		internal static void EndFrame() {
-			up.Clear();
-			foreach (KeyCode k in down) { held.Remove(k); up.Add(k); }
+			foreach (KeyCode k in down) held.Remove(k);
 			down.Clear();
-			for (int i = 0; i < 3; i++) mouseDown[i] = mouseUp[i] = false;
 		}
 
 		internal static void Reset() {
-			held.Clear(); down.Clear(); up.Clear();
-			for (int i = 0; i < 3; i++) mouseHeld[i] = mouseDown[i] = mouseUp[i] = false;
-			mousePosition = Vector3.zero;
+			held.Clear(); down.Clear();
 		}
 	}
 }

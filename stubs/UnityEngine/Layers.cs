@@ -38,18 +38,5 @@ namespace UnityEngine {
 			for (int i = 0; i < 32; i++) if (n[i] == layerName) return i;
 			return -1;
 		}
-
-		public static string LayerToName(int layer) {
-			return layer >= 0 && layer < 32 ? Names[layer] ?? "" : "";
-		}
-
-		public static int GetMask(params string[] layerNames) {
-			int mask = 0;
-			foreach (string name in layerNames) {
-				int l = NameToLayer(name);
-				if (l >= 0) mask |= 1 << l;
-			}
-			return mask;
-		}
 	}
 }

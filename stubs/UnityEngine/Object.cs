@@ -18,7 +18,6 @@ namespace UnityEngine {
 			set { Component c = this as Component; if (c != null) c.go.objName = value; else objName = value; }
 		}
 
-		public int GetInstanceID() { return id; }
 		public override string ToString() { return Alive(this) ? name + " (" + GetType().FullName + ")" : "null"; }
 		public override bool Equals(object o) { return o == null ? !Alive(this) : o is Object && this == (Object)o; }
 		public override int GetHashCode() { return id; }

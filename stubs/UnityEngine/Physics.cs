@@ -105,16 +105,12 @@ namespace UnityEngine {
 	public class Rigidbody : Component {
 		public Vector3 velocity;
 		public bool isKinematic;
-		public bool useGravity = true;
 
 		public void MovePosition(Vector3 position) { transform.position = position; }
-		public void MoveRotation(Quaternion rotation) { transform.rotation = rotation; }
 		public void Sleep() { }
-		public void WakeUp() { }
 	}
 
 	public static class Physics {
-		public const int IgnoreRaycastLayer = 4;
 		public const int DefaultRaycastLayers = -5;
 		public const int AllLayers = -1;
 
@@ -135,16 +131,6 @@ namespace UnityEngine {
 
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) {
 			return Raycast(new Ray(origin, direction), out hit, distance, layerMask);
-		}
-
-		public static RaycastHit[] RaycastAll(Ray ray, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) {
-			List<RaycastHit> hits = new List<RaycastHit>();
-			foreach (Collider c in Live(layerMask)) {
-				RaycastHit h;
-				if (HitBox(c, ray, distance, out h)) hits.Add(h);
-			}
-			hits.Sort((a, b) => a.distance.CompareTo(b.distance));
-			return hits.ToArray();
 		}
 
 		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hit, int layerMask = DefaultRaycastLayers) {

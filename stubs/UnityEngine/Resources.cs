@@ -12,7 +12,6 @@ namespace UnityEngine {
 	public class TextAsset : Object {
 		internal byte[] data = new byte[0];
 		public string text { get { return new UTF8Encoding(false).GetString(data).TrimStart('\uFEFF'); } }
-		public byte[] bytes { get { return data; } }
 	}
 
 	public static class Resources {
