@@ -80,13 +80,8 @@ public static class Program {
 	static void Place(int slot, Vector3 point) {
 		FingerGestures.Tap(Camera.main.WorldToScreenPoint(point));
 		EngineHost.RunFrames(2);
-		Transform menu = Find("Popup Menu").transform.Find("New Unit Menu");
-		GameObject quarter = menu.Find("Top Right").gameObject;
-		UICamera.Press(quarter, true);
-		UICamera.Drag(quarter, new Vector2(0f, slot * 45f * 2f));
-		UICamera.Press(quarter, false);
-		EngineHost.RunFrames(2);
-		if (!UICamera.Click(menu.Find("Selection").gameObject)) Console.WriteLine("The dial refused slot " + slot + ": not enough gold or mana");
+		Scenes.TurnDial("New Unit Menu", slot * 45f);
+		if (!UICamera.Click(Find("Popup Menu").transform.Find("New Unit Menu/Selection").gameObject)) Console.WriteLine("The dial refused slot " + slot + ": not enough gold or mana");
 		EngineHost.RunSeconds(0.5f);
 	}
 

@@ -123,4 +123,14 @@ public static partial class Scenes {
 		ring.AddComponent<UIRotatePopup>().Set("popup", panel);
 		return dial;
 	}
+
+	// The device's finger on an open dial (menu under "Popup Menu"): a drag on its top-right quarter turns it by the
+	// given angle, clockwise slots coming under the dongle (45 degrees a slot).
+	public static void TurnDial(string menu, float degrees) {
+		GameObject quarter = GameObject.Find("Popup Menu").transform.Find(menu + "/Top Right").gameObject;
+		UICamera.Press(quarter, true);
+		UICamera.Drag(quarter, new Vector2(0f, degrees * 2f));
+		UICamera.Press(quarter, false);
+		EngineHost.RunFrames(2);
+	}
 }

@@ -28,11 +28,7 @@ public class MinionTests : GameTest {
 
 	// Drags the open dial by the given angle (clockwise slots come under the dongle) and clicks the selection.
 	static void Choose(string menu, float degrees) {
-		GameObject quarter = Find(menu + "/Top Right");
-		UICamera.Press(quarter, true);
-		UICamera.Drag(quarter, new Vector2(0f, degrees * 2f));
-		UICamera.Press(quarter, false);
-		EngineHost.RunFrames(2);
+		Scenes.TurnDial(menu, degrees);
 		UICamera.Click(Find(menu + "/Selection"));
 		EngineHost.RunSeconds(0.5f);
 	}

@@ -21,13 +21,7 @@ public class TutorialTests : GameTest {
 
 	static void Tap(Vector3 world) { FingerGestures.Tap(Camera.main.WorldToScreenPoint(world)); }
 
-	static void Turn(float degrees) {
-		GameObject quarter = Find("Popup Menu/New Unit Menu/Top Right");
-		UICamera.Press(quarter, true);
-		UICamera.Drag(quarter, new Vector2(0f, degrees * 2f));
-		UICamera.Press(quarter, false);
-		EngineHost.RunFrames(2);
-	}
+	static void Turn(float degrees) { Scenes.TurnDial("New Unit Menu", degrees); }
 
 	// The player's action for each step; null where the step goes on by itself.
 	static readonly Action[] Actions = {
