@@ -8,9 +8,7 @@ public class AudioTests : GameTest {
 	static AudioObject Playing(string id) { return Object.FindObjectsOfType<AudioObject>().FirstOrDefault(a => a.audioID == id); }
 
 	static void Level() {
-		GameManager.Instance.LevelName = "Level 1";
-		Application.LoadLevel("Level 1");
-		EngineHost.RunFrames(10);
+		LoadLevel1(10);
 		Messenger.Broadcast("FadeFinished");
 	}
 

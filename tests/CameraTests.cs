@@ -8,9 +8,7 @@ public class CameraTests : GameTest {
 
 	void Level(bool fade = true) {
 		Boot();
-		GameManager.Instance.LevelName = "Level 1";
-		Application.LoadLevel("Level 1");
-		EngineHost.RunFrames(10);
+		LoadLevel1(10);
 		rig = GameObject.FindWithTag("CameraController").GetComponent<CameraController>();
 		cam = Camera.main.transform;
 		if (fade) Messenger.Broadcast("FadeFinished");

@@ -27,6 +27,13 @@ public abstract class GameTest : IDisposable {
 		I2.Loc.LocalizationManager.CurrentLanguage = "English";
 	}
 
+	// "Level 1" loaded by itself (LoadDungeonScene adds the same scene to "Selection"), as the level GameManager plays.
+	protected static void LoadLevel1(int frames) {
+		GameManager.Instance.LevelName = "Level 1";
+		Application.LoadLevel("Level 1");
+		EngineHost.RunFrames(frames);
+	}
+
 	protected static void Boot() {
 		Application.LoadLevel(Scenes.MainScene);
 		EngineHost.RunFrames(3);

@@ -35,9 +35,7 @@ public class LeaderboardTests : GameTest {
 	public void AWonLevelReportsItsGoldAndTheEndDialogsLeaderboardButtonGreysOut() {
 		EngineHost.Platform = RuntimePlatform.IPhonePlayer;
 		Boot();
-		GameManager.Instance.LevelName = "Level 1";
-		Application.LoadLevel("Level 1");
-		EngineHost.RunFrames(10);
+		LoadLevel1(10);
 		bool failed = false;
 		SocialManager.Instance.ReportScoreFailEvent += () => failed = true;
 		Messenger<string, int>.Broadcast("LevelWon", "Level 1", 0);

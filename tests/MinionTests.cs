@@ -9,9 +9,7 @@ public class MinionTests : GameTest {
 	// The dungeon as the army wheel's done button and the cross fade leave it: the dial holds the army.
 	static void Dungeon() {
 		Boot();
-		GameManager.Instance.LevelName = "Level 1";
-		Application.LoadLevel("Level 1");
-		EngineHost.RunFrames(2);
+		LoadLevel1(2);
 		BaseConfig[] army = new BaseConfig[8];
 		for (int i = 0; i < Scenes.MinionNames.Length; i++) army[i] = Scenes.Minion(Scenes.MinionNames[i]);
 		Messenger<BaseConfig[]>.Broadcast("AssignSelections", army);

@@ -4,9 +4,7 @@ using Xunit;
 public class TimeTests : GameTest {
 	static void Level() {
 		Boot();
-		GameManager.Instance.LevelName = "Level 1";
-		Application.LoadLevel("Level 1");
-		EngineHost.RunFrames(10);
+		LoadLevel1(10);
 	}
 
 	static GameObject Find(string path) { return GameObject.Find("Dungeon UI/" + path); }
@@ -105,9 +103,7 @@ public class TimeTests : GameTest {
 		Assert.True(GameObject.Find(Scenes.QuitPanelName).activeSelf);
 		Assert.Equal(1, pauses);
 
-		GameManager.Instance.LevelName = "Level 1";
-		Application.LoadLevel("Level 1");
-		EngineHost.RunFrames(10);
+		LoadLevel1(10);
 		GameObject button = Find("StartPause");
 		UICamera.Click(button);
 		EngineHost.Pause(true);

@@ -14,9 +14,7 @@ public class TipTests : GameTest {
 
 	static void Level() {
 		Boot();
-		GameManager.Instance.LevelName = "Level 1";
-		Application.LoadLevel("Level 1");
-		EngineHost.RunFrames(2);
+		LoadLevel1(2);
 	}
 
 	static void Start() { Assert.True(UICamera.Click(GameObject.Find("Dungeon UI/StartPause"))); }

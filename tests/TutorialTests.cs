@@ -167,9 +167,7 @@ public class TutorialTests : GameTest {
 	public void ALevelAfterATutorialLeftAtTheMinionStepStillOpensTheMinionDial() {
 		Tutorial();
 		Play(10);
-		GameManager.Instance.LevelName = "Level 1";
-		Application.LoadLevel("Level 1");
-		EngineHost.RunFrames(2);
+		LoadLevel1(2);
 		BaseConfig[] army = new BaseConfig[8];
 		army[0] = Scenes.Minion("Human");
 		Messenger<BaseConfig[]>.Broadcast("AssignSelections", army);

@@ -11,9 +11,7 @@ public abstract class DungeonTest : GameTest {
 
 	protected void EnterLevel() {
 		Boot();
-		GameManager.Instance.LevelName = "Level 1";
-		Application.LoadLevel("Level 1");
-		EngineHost.RunFrames(2);
+		LoadLevel1(2);
 		Messenger<int>.AddListener("GoldChanged", goldChanges.Add);
 		Messenger<string, int>.AddListener("LevelWon", (l, g) => ends.Add(l + " won " + g));
 		Messenger<string>.AddListener("LevelLost", l => ends.Add(l + " lost"));
