@@ -36,8 +36,6 @@ public static partial class Scenes {
 		tween.callWhenFinished = "onShowFinished";
 		speed.AddComponent<UISpeedChanged>();
 		UI("Paused", ui).AddComponent<UIPaused>();
-		// A level left while paused (options, Main Menu) leaves the scale at 0; the next one plays at normal speed.
-		Object("Time Scale").AddComponent<SetTimeScale>().Set("timeScale", 1f);
 
 		// J20: the game camera takes world events (off while paused) and makes the LOD cameras on its first frame.
 		GameObject cam = rig.GetComponentInChildren<Camera>().gameObject;

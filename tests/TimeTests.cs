@@ -124,17 +124,13 @@ public class TimeTests : GameTest {
 		Assert.False(Paused());
 		Assert.True(WorldInput());
 
-		// Leaving the level from the options keeps the pause; the next level's fade brings normal speed back.
+		// Leaving the level from the options gives the speed back: the loading scene and the main menu run.
 		EngineHost.RunFrames(15);
 		UICamera.Click(GameObject.Find("Options Button"));
 		EngineHost.RunFrames(15);
 		UICamera.Click(GameObject.Find(Scenes.OptionsPanel + "/Main Menu"));
-		EngineHost.RunFrames(10);
+		Assert.True(EngineHost.RunUntil(() => UIWindow.current != null && UIWindow.current.name == Scenes.DungeonList, 300));
 		Assert.Equal(Scenes.MainScene, Application.loadedLevelName);
-		Assert.Equal(0f, Time.timeScale);
-		Application.LoadLevel("Level 1");
-		EngineHost.RunFrames(10);
-		Messenger.Broadcast("FadeFinished");
 		Assert.Equal(1f, Time.timeScale);
 	}
 }
