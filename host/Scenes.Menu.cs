@@ -60,7 +60,14 @@ public static partial class Scenes {
 		GameObject language = MenuClickable("Language", panel.transform);
 		language.AddComponent<UIPopupList>();
 		language.AddComponent<ChangeLanguage>();
-		MenuClickable("Main Menu", panel.transform).AddComponent<ReturnMainMenu>();
+		GameObject mainMenu = MenuClickable("Main Menu", panel.transform);
+		mainMenu.AddComponent<ReturnMainMenu>();
+		GameObject quit = MenuClickable("Quit", panel.transform);
+		quit.AddComponent<QuitApplication>().Set("quitOnClick", true);
+		// ButtonsGrid hides Main Menu on the main screen (Quit on iPhone) and re-checks on each level load, which
+		// reaches active objects only: it sits on the window's root, not on the panel that is hidden between opens.
+		window.AddComponent<UIGrid>();
+		window.AddComponent<ButtonsGrid>().Set("mainScreenButton", mainMenu).Set("quitButton", quit);
 		MenuClickable("Reset Progress", panel.transform).AddComponent<ResetPlayerPrefs>();
 		MenuClickable("Reset Storage", panel.transform).AddComponent<StorageReset>();
 	}

@@ -118,12 +118,15 @@ public class MenuTests : GameTest {
 	}
 
 	[Fact]
-	public void ReturnToMainMenuReopensTheDungeonList() {
+	public void MainMenuLeavesALevelAndReopensTheDungeonList() {
 		Boot();
 		EngineHost.RunSeconds(1f);
-		Assert.Same(Panel(Scenes.MainMenu), UIWindow.current);
+		// On the main screen the options have no way out of a level.
+		Click(Options("Options Button"));
+		Assert.False(Options("Options Panel/Main Menu").activeSelf);
+		Click(Options("Options Panel/Done"));
 
-		GameManager.Instance.LevelName = "Level 1";
+		LoadLevel1(10);
 		Click(Options("Options Button"));
 		Assert.False(Options("Options Button").collider.enabled);
 		UICamera.Click(Options("Options Panel/Main Menu"));
@@ -134,11 +137,13 @@ public class MenuTests : GameTest {
 		Assert.Contains(GA.API.Events, e => e.eventID == "levels:Swynholt:Level 1:quit");
 
 		// The loading scene ends in the main scene, which opens the dungeon list after its delay.
-		Application.LoadLevel(Scenes.MainScene);
+		Assert.True(EngineHost.RunUntil(() => Application.loadedLevelName == Scenes.MainScene, 300));
 		EngineHost.RunSeconds(0.4f);
 		Assert.Same(Panel(Scenes.MainMenu), UIWindow.current);
 		EngineHost.RunSeconds(0.2f);
 		Assert.Same(Panel(Scenes.DungeonList), UIWindow.current);
+		Click(Options("Options Button"));
+		Assert.False(Options("Options Panel/Main Menu").activeSelf);
 	}
 
 	[Fact]
