@@ -29,6 +29,7 @@ public static partial class Scenes {
 		restore.AddComponent<UIPanel>();
 		ShopLabel("Label", restore.transform).text = "Restoring purchases.";
 		RefreshStore refresh = restore.AddComponent<RefreshStore>();
+		MenuEscape(restore, true, false, false);
 		restore.active = false;
 		ClickableUI("Restore", store.transform).AddComponent<RefreshStoreButton>().Set("restoreWindow", refresh);
 		ClickableUI("Reset Purchases", store.transform).AddComponent<ResetPurchases>();

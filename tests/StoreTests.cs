@@ -55,6 +55,12 @@ public class StoreTests : GameTest {
 		Assert.Equal("Restoring purchases.", restore.GetComponentInChildren<UILabel>().text);
 		Assert.False(LevelLookup.IsLevelPlayable("Level 2"));
 		Assert.Equal(1, Unibiller.GetPurchaseCount(Id(LevelLookupTypes.Enhanced)));
+
+		// Escape leaves the restore window for the screen behind the store.
+		EngineHost.PressKey(KeyCode.Escape);
+		EngineHost.RunSeconds(0.5f);
+		Assert.Same(GameObject.Find("UI Root/" + Scenes.MainMenu).GetComponent<UIPanel>(), UIWindow.current);
+		Assert.False(restore.activeSelf);
 	}
 
 	[Fact]
