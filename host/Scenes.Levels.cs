@@ -75,6 +75,7 @@ public static partial class Scenes {
 		UISlider bar = UI("Progress Bar", progress.transform).AddComponent<UISlider>();
 		bar.value = 0f;
 		Object("Dungeon Loader").AddComponent<LoadDungeonScene>().Set("progressBar", bar);
+		Object("GA Area").AddComponent<UpdateGAArea>().Set("selectionScene", true);
 
 		GameObject enter = Button("Enter Dungeon", ui);
 		enter.AddComponent<UIButton>();

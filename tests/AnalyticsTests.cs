@@ -24,13 +24,13 @@ public class AnalyticsTests : GameTest {
 		EngineHost.RunSeconds(0.5f);
 	}
 
-	// The area follows the dungeon's UpdateGAArea once the fade into the dungeon ends.
+	// The area follows the Selection's UpdateGAArea on its load, the dungeon's once the fade into the dungeon ends.
 	[Fact]
 	public void ALevelPlayedFromTheSelectionReportsItsDesignEvents() {
 		EnterLevel1();
 		Assert.Equal(1f, Value("minions:selection:Melee:Dwarf"));
 		Assert.Equal(1f, Value("minions:selection:Dwarf:Melee"));
-		Assert.Null(Events("minions:selection:Melee:Dwarf")[0].area);
+		Assert.Equal("Selection:Level 1", Events("minions:selection:Melee:Dwarf")[0].area);
 		Assert.Equal("Level 1", GA.SettingsGA.CustomArea);
 		Assert.Null(GameObject.Find("GA Area"));
 
