@@ -13,13 +13,13 @@ public static partial class Scenes {
 	public static readonly string[] MinionNames = { "Dwarf", "Elf", "Human" };
 	public static readonly string[] MobNames = { "Goblin", "Skeleton Archer" };
 
-	// Issue 5 (Scenes.Minions.cs): dials, MinionSpawner... under the dungeon's UI root.
+	// J6/J7 (Scenes.Minions.cs): dials, MinionSpawner... under the dungeon's UI root.
 	static partial void AddDungeonUI(Transform ui);
-	// Issue 7: camera/gesture/audio parts on the camera rig (tagged CameraController) and the UI.
+	// J11/J20/J21 (Scenes.Controls.cs): time controls, camera/gesture/audio parts on the camera rig (tagged CameraController) and the UI.
 	static partial void AddDungeonCamera(Transform rig, Transform ui);
-	// Issue 9: tips under the dungeon's UI root.
+	// J13 (Scenes.Tutorial.cs): tips under the dungeon's UI root.
 	static partial void AddDungeonTips(Transform ui);
-	// Issue 8: ShowAd under the start/pause button ("ShowAdNow"), ShowLeaderboard in the end dialog ("OnShowEndGame").
+	// J16/J18 (Scenes.Store.cs): ShowAd under the start/pause button ("ShowAdNow"), ShowLeaderboard in the end dialog ("OnShowEndGame").
 	static partial void AddDungeonAdsAndLeaderboard(Transform startPause, Transform endGame);
 
 	static partial void RegisterDungeonScenes() {
