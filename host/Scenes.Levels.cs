@@ -32,6 +32,10 @@ public static partial class Scenes {
 
 	static void LevelButton(string level, Transform parent) {
 		GameObject go = Button(level, parent);
+		// AddButton gives the level's picture and border the button's press colours (its default child names).
+		UI("Level Sprite", go.transform).AddComponent<UISprite>();
+		UI("Border", go.transform).AddComponent<UISprite>();
+		go.AddComponent<AddButton>().spriteNames = new string[0];
 		go.AddComponent<SelectLevel>().Set("levelName", "").Set("levelTitle", "")
 			.Set("titleLabel", UI("Title", go.transform).AddComponent<UILabel>());
 		UI("Locked", go.transform).AddComponent<UISprite>().spriteName = "lock";
@@ -87,6 +91,7 @@ public static partial class Scenes {
 		curtain.AddComponent<UIPanel>();
 		curtain.AddComponent<LevelSelectionFade>().Set("curtain", Object("Curtain", curtain.transform).AddComponent<UISprite>().gameObject);
 		curtain.AddComponent<FadeLevel>();
+		curtain.AddComponent<LoadingFade>();
 
 		AddArmyWheel(ui, enter);
 	}
