@@ -88,6 +88,7 @@ public static partial class Scenes {
 		go.AddComponent<DefenderDamageCalcBase>();
 		go.AddComponent<AIMainLoop>();
 		go.AddComponent<AIPenalty>();
+		go.AddComponent<Logger>();
 		go.AddComponent<MeleeAnimate>().animateGroup = new[] { go.AddComponent<Animation>() };
 		if (missile != null) go.AddComponent<AIRangeLaunch>().missilePrefab = missile;
 		if (!mob) {
@@ -159,6 +160,10 @@ public static partial class Scenes {
 		DungeonBlock("Wall East", dungeon, "Wall", new Vector3(10.5f, 1f, 0f), new Vector3(1f, 2f, 12f));
 		DungeonBlock("Wall Middle", dungeon, "Wall", new Vector3(0f, 1f, -1.5f), new Vector3(1f, 2f, 9f));
 		Object("Gold", dungeon, "Gold").transform.position = GoldPosition;
+		// J4: blank decorations that come in one by one after the start (not walls: the A* scan reads those at once).
+		GameObject[] parts = new GameObject[3];
+		for (int i = 0; i < parts.Length; i++) (parts[i] = Object("Torch " + (i + 1), dungeon)).SetActive(false);
+		dungeon.gameObject.AddComponent<LoadDungeonLevelPiecemeal>().Set("parts", parts);
 
 		GridGraph grid = Object("A*").AddComponent<AstarPath>().astarData.gridGraph;
 		grid.width = 20;
@@ -203,6 +208,9 @@ public static partial class Scenes {
 		GameObject rig = Object("CameraController", Object("Cameras").transform, "CameraController");
 		GameObject cam = Object("Main Camera", rig.transform, "MainCamera");
 		cam.AddComponent<Camera>();
+		// The level's own listener goes after the fade (AfterFadeListener), leaving the persistent audio objects' one.
+		cam.AddComponent<AudioListener>();
+		rig.transform.parent.gameObject.AddComponent<AfterFadeListener>();
 		cam.transform.localPosition = new Vector3(0f, 50f, -50f);
 		cam.transform.rotation = Quaternion.LookRotation(-cam.transform.localPosition);
 		rig.AddComponent<CameraController>();
