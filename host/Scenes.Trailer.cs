@@ -16,7 +16,7 @@ public static partial class Scenes {
 
 	// The knight stands in the start trigger and charges the orc; the archer walks up and shoots; after the volley the
 	// knight kills the orc and walks on past a label and the second camera path; then the dwarf walks past the showcase
-	// and a label into the end trigger.
+	// and a label, through the music trigger (the music fades), into the end trigger.
 	static void BuildTrailer() {
 		Object("Main Camera", null, "MainCamera").AddComponent<Camera>();
 		CameraPathBezierAnimator path1 = Object("Camera Path 1").AddComponent<CameraPathBezierAnimator>();
@@ -65,7 +65,11 @@ public static partial class Scenes {
 		Trigger<NextCameraTrigger>("Camera Trigger", new Vector3(11f, 0f, 0f)).Set("cameraPath", path2);
 		Trigger<EffectTrigger>("Effect Trigger", new Vector3(5f, 0f, 4f)).Set("unit", rotate);
 		Trigger<LabelTrigger>("Label Dwarves", new Vector3(9f, 0f, 4f)).Set("label", LabelTrigger.LabelLocation.BottomRight).Set("text", "The dwarves hold");
+		// J21: the dwarf's last trigger before the end fades the director's music and the camera out.
+		Trigger<MusicTrigger>("Music Trigger", new Vector3(12f, 0f, 4f)).Set("audio", director.GetComponent<AudioSource>()).Set("fadeTime", 2f);
 		Trigger<EndTrailerTrigger>("End Trigger", new Vector3(15f, 0f, 4f));
+		// J23: logs the knight passing.
+		Trigger<TempTrigger>("Temp Trigger", new Vector3(1.5f, 0f, 0f));
 
 		Transform ui = UIRoot("Trailer UI");
 		UpdateLabel labels = ui.gameObject.AddComponent<UpdateLabel>();

@@ -71,25 +71,16 @@ public class AudioTests : GameTest {
 		Assert.Equal(0, Played("Dwarf range"));
 	}
 
+	// The trailer's dwarf walks into the music trigger before the end: the director's music fades out over 2 s, then the camera.
 	[Fact]
 	public void MusicTriggerFadesTheMusicAndTheCameraOut() {
-		AudioSource music = null;
-		Camera cam = null;
-		EngineHost.Build(() => {
-			GameObject go = Scenes.Object("Music Trigger");
-			go.transform.position = new Vector3(0f, 0f, 10f);
-			go.AddComponent<BoxCollider>().isTrigger = true;
-			music = go.AddComponent<AudioSource>();
-			go.AddComponent<MusicTrigger>().Set("audio", music).Set("fadeTime", 2f);
-			GameObject flyer = Scenes.Object("Trailer Camera", null, "MainCamera");
-			cam = flyer.AddComponent<Camera>();
-			flyer.AddComponent<BoxCollider>();
-			flyer.AddComponent<Rigidbody>().velocity = new Vector3(0f, 0f, 5f);
-		});
-		music.Play();
-		EngineHost.RunSeconds(1f);
-		Assert.Equal(1f, music.volume);
-		Assert.True(EngineHost.RunUntil(() => music.volume < 1f, 60));
+		Application.LoadLevel(Scenes.TrailerScene);
+		EngineHost.Frame();
+		AudioSource music = GameObject.Find("Director").GetComponent<AudioSource>();
+		Camera cam = Camera.main;
+		Assert.True(EngineHost.RunUntil(() => music.volume < 1f, 30 * 30));
+		Assert.True(music.isPlaying);
+		Assert.InRange(GameObject.Find("Dwarf").transform.position.x, 10.9f, 11.3f);
 		float start = Time.time;
 		EngineHost.RunSeconds(1f);
 		Assert.InRange(music.volume, 0.4f, 0.6f);
