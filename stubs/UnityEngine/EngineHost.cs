@@ -111,6 +111,8 @@ namespace UnityEngine {
 		}
 
 		public static void PressKey(KeyCode key) { Input.PressKey(key); }
+		// Holds a key down (pressed now) until HoldKey(key, false) lets it go.
+		public static void HoldKey(KeyCode key, bool hold) { Input.HoldKey(key, hold); }
 
 		// Sends OnApplicationPause(paused) to the scene, as a device would when the app goes to the background.
 		public static void Pause(bool paused) { Broadcast("OnApplicationPause", paused); }

@@ -16,14 +16,22 @@ namespace UnityEngine {
 		JoystickButton0 = 330, JoystickButton1, JoystickButton2, JoystickButton3
 	}
 
-	// A key pressed by the host is held and "down" for the next frame, then released.
+	// A key pressed by the host is held and "down" for the next frame, then released; a key the host holds stays
+	// held until it lets go.
 	public static class Input {
-		static HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
+		static HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), kept = new HashSet<KeyCode>();
 
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static bool GetKeyDown(string name) { return GetKeyDown(ToKey(name)); }
-		public static float GetAxis(string name) { return 0f; }
+		// Unity's default "Horizontal" and "Vertical" axes (arrows and WASD), without smoothing: -1, 0 or 1.
+		public static float GetAxis(string name) {
+			if (name == "Horizontal") return Axis(KeyCode.RightArrow, KeyCode.D) - Axis(KeyCode.LeftArrow, KeyCode.A);
+			if (name == "Vertical") return Axis(KeyCode.UpArrow, KeyCode.W) - Axis(KeyCode.DownArrow, KeyCode.S);
+			return 0f;
+		}
+
+		static float Axis(KeyCode key, KeyCode other) { return GetKey(key) || GetKey(other) ? 1f : 0f; }
 
 		// Unity's key names: "a", "1", "up", "left shift", "space", "escape", "return", "f1"...
 		static KeyCode ToKey(string name) {
@@ -46,13 +54,18 @@ namespace UnityEngine {
 		// Host side.
 		internal static void PressKey(KeyCode key) { held.Add(key); down.Add(key); }
 
+		internal static void HoldKey(KeyCode key, bool hold) {
+			if (hold) { PressKey(key); kept.Add(key); }
+			else { kept.Remove(key); held.Remove(key); }
+		}
+
 		internal static void EndFrame() {
-			foreach (KeyCode k in down) held.Remove(k);
+			foreach (KeyCode k in down) if (!kept.Contains(k)) held.Remove(k);
 			down.Clear();
 		}
 
 		internal static void Reset() {
-			held.Clear(); down.Clear();
+			held.Clear(); down.Clear(); kept.Clear();
 		}
 	}
 }
