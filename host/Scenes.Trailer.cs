@@ -131,6 +131,25 @@ public static partial class Scenes {
 		Button("Screenshot", ui).AddComponent<ScreenshotSetup>();
 		Object("Prefs Test").AddComponent<TestPlayerPrefs>();
 		Object("Alias Test").AddComponent<TestAliasing>();
+
+		// The cache button, the event-order logger, an emitter with a receiver that subscribes once, the transparency
+		// picker (its panels and buttons are its children), objects hidden in builds, a demo-disabled group and the
+		// vertex viewer.
+		Button("Clear Cache", ui).AddComponent<UIClearCache>();
+		Object("Unity Events").AddComponent<UnityEvents>();
+		GameObject emitter = Object("Emitter");
+		emitter.AddComponent<Reciever>().Set("emitter", emitter.AddComponent<Emitter>()).Set("count", 1);
+		GameObject picker = UI("Transparency Picker", ui);
+		foreach (string panel in new[] { "Panel 1", "Panel 2", "Panel 3" }) UI(panel, picker.transform).AddComponent<UIPanel>();
+		picker.AddComponent<PickTransparency>().Set("backBtn", Button("Back", picker.transform)).Set("forwardBtn", Button("Forward", picker.transform));
+		UI("Debug Info", ui).AddComponent<UILabel>().gameObject.AddComponent<HideInProduction>();
+		UI("Touch Hint", ui).AddComponent<UILabel>().gameObject.AddComponent<HideOnStandalone>();
+		GameObject store = UI("Store", ui);
+		Button("Buy", store.transform);
+		store.AddComponent<DemoDisable>();
+		GameObject model = Object("Model");
+		model.AddComponent<SkinnedMeshRenderer>().sharedMesh = new Mesh();
+		model.AddComponent<ShowVertices>().Set("pointPrefab", EngineHost.Prefab("Vertex Point").transform).Set("show", true);
 	}
 
 	// The unit showcase: a dungeon (its managers and pools) where MobStartup's children name the configs staged on them;
