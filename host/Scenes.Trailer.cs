@@ -1,6 +1,6 @@
-// J22: the trailer scene (units walk their paths into triggers, fight, shoot, die; corner labels, camera paths, end card).
-// J23: the developer tools scene (prefs dump and tests, transparency and screenshot tools, the UI event logger) and the
-// unit showcase (with the timing logger).
+// J22: the trailer scene (units walk their paths into triggers, fight, shoot, die; corner labels, camera paths, end card,
+// the music fading out). J23: the developer tools scene (prefs dump and tests, transparency and screenshot tools, the UI
+// event logger, the small test scripts) and the unit showcase (with the timing logger and the unit test tools).
 using System.Collections.Generic;
 using PathologicalGames;
 using UnityEngine;
@@ -162,5 +162,36 @@ public static partial class Scenes {
 		float x = -6f;
 		foreach (string point in new[] { "goblinMelee", "dwarfMelee", "elfRange", "Light" })
 			Object(point, showcase.transform).transform.position = new Vector3(x += 3f, 0f, 3f);
+
+		// The staged dwarf (the unit prefab, once) answers the animation keys, logs its spawn, and carries a button for
+		// each of its sounds.
+		GameObject dwarf = Minion("Dwarf").unitPrefab.gameObject;
+		if (dwarf.GetComponent<TestSpawned>() == null) {
+			dwarf.AddComponent<AnimStateTester>();
+			dwarf.AddComponent<TestSpawned>();
+			foreach (FireSoundEffects.SoundType sound in new[] { FireSoundEffects.SoundType.MELEE, FireSoundEffects.SoundType.RANGE, FireSoundEffects.SoundType.DIE })
+				Object(sound + " Sound", dwarf.transform).AddComponent<BoxCollider>().gameObject.AddComponent<FireSoundEffects>().Set("target", dwarf).Set("sound", sound);
+		}
+
+		// A hero that the movement keys walk, with a follow camera and the distance finder on it; its model's clips step
+		// with the up and down keys, and its body's skinned parts are combined into one.
+		GameObject hero = Object("Hero");
+		hero.transform.position = new Vector3(2f, 0f, -3f);
+		hero.AddComponent<CharacterController>();
+		hero.AddComponent<MovementScript>();
+		Object("Follow Camera").AddComponent<Camera>().gameObject.AddComponent<AttachCamera>().target = hero.transform;
+		Object("Distance").AddComponent<FindDistance>().unit = hero.transform;
+		GameObject model = Object("Model", hero.transform);
+		model.AddComponent<Animation>();
+		model.AddComponent<UnitAnimate>().clips = new[] { new AnimationClip { name = "idle" }, new AnimationClip { name = "walk" }, new AnimationClip { name = "attack" } };
+		GameObject body = Object("Body", hero.transform);
+		Transform[] bones = { Object("Bone", body.transform).transform };
+		foreach (string part in new[] { "Head", "Torso", "Legs" }) {
+			SkinnedMeshRenderer skin = Object(part, body.transform).AddComponent<SkinnedMeshRenderer>();
+			skin.sharedMesh = new Mesh();
+			skin.sharedMaterial = new Material(Shader.Find("Diffuse")) { mainTexture = new Texture2D(64, 64) };
+			skin.bones = bones;
+		}
+		body.AddComponent<SkinnedMeshCombiner>();
 	}
 }
