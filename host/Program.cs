@@ -1,5 +1,6 @@
 // The start: does the host's part (scenes, device) and runs the game's own code in the engine stand-in. It boots
-// "Main Scene" and plays one level as a player would: clicks on the real buttons, taps on the ground.
+// "Main Scene" and plays one level as a player would: clicks on the real buttons, taps on the ground; or runs the
+// trailer, the developer tools or the showcase scene named on its command line.
 using System;
 using UnityEngine;
 
@@ -14,6 +15,7 @@ public static class Program {
 		Application.LoadLevel(Scenes.MainScene);
 		EngineHost.RunSeconds(1f);
 		Console.WriteLine("Booted " + Application.loadedLevelName + ", run " + AISPlayerPrefs.GetInt("times_run"));
+		if (Array.IndexOf(shows, level) >= 0) return Show(level);
 		Messenger<string, int>.AddListener("LevelWon", (name, gold) => outcome = name + " won with " + gold + " gold");
 		Messenger<string>.AddListener("LevelLost", name => outcome = name + " lost");
 		Messenger<bool, Vector3>.AddListener("UnitKilled", (isMob, at) => { if (isMob) kills++; else lost++; });
@@ -62,6 +64,84 @@ public static class Program {
 		AISPlayerPrefs.Save();
 		return 0;
 	}
+
+	static readonly string[] shows = { Scenes.TrailerScene, Scenes.DevToolsScene, Scenes.ShowcaseScene };
+
+	// A scene that is not a level: loaded and run (the engine's log is printed) with what its parts react to.
+	static int Show(string scene) {
+		// The showcase stages its units in Level 1's dungeon.
+		if (scene == Scenes.ShowcaseScene) GameManager.Instance.LevelName = "Level 1";
+		Application.LoadLevel(scene);
+		EngineHost.RunFrames(2);
+		if (scene == Scenes.TrailerScene) Trailer();
+		else if (scene == Scenes.DevToolsScene) DevTools();
+		else Showcase();
+		return 0;
+	}
+
+	// Until MusicTrigger's fade turns the camera off: the music's volume when it starts, starts to fall and at each
+	// quarter; the end card.
+	static void Trailer() {
+		AudioSource music = Find("Director").GetComponent<AudioSource>();
+		Camera camera = Camera.main;
+		UIWidget logo = Find("Trailer UI/End Card/Logo").GetComponent<UIWidget>();
+		float shown = -1f;
+		bool card = false;
+		while (camera.enabled && Time.timeSinceLevelLoad < 120f) {
+			EngineHost.Frame();
+			float quarter = music.volume < 1f ? (float)Math.Ceiling(music.volume * 4f) : 5f;
+			if (music.isPlaying && quarter != shown) Say("music volume " + music.volume.ToString("0.00") + ", the dwarf at x " + Find("Dwarf").transform.position.x.ToString("0.0"));
+			if (!card && logo.alpha == 1f) Say("end card shown");
+			shown = music.isPlaying ? quarter : shown;
+			card = logo.alpha == 1f;
+		}
+		Say("camera off, fade alpha " + CameraFade.Instance.fadeColor.a);
+	}
+
+	// The cache button and the transparency picker's buttons; what is hidden or switched off; then the emitter's first emit.
+	static void DevTools() {
+		Transform ui = Find("UI Root (2D) - Info").transform;
+		Click(ui.Find("Clear Cache").gameObject);
+		foreach (string button in new[] { "Forward", "Back", "Back" }) {
+			Click(ui.Find("Transparency Picker/" + button).gameObject);
+			Say(button + ": " + UIWindow.current.name + " shown");
+		}
+		Say("Debug Info active: " + ui.Find("Debug Info").gameObject.activeSelf + ", Touch Hint active: " + ui.Find("Touch Hint").gameObject.activeSelf);
+		Say("Store/Buy collider on: " + ui.Find("Store/Buy").collider.enabled + ", click taken: " + UICamera.Click(ui.Find("Store/Buy").gameObject));
+		Say("Model's vertex handles: " + Find("Model").transform.childCount);
+		EngineHost.RunSeconds(6f);
+	}
+
+	// The dwarf's animation keys and sound buttons; the hero walked right; a model's next clip; the combined body.
+	static void Showcase() {
+		EngineHost.RunSeconds(1f);
+		Transform dwarf = Find("Showcase/dwarfMelee").transform.GetChild(0), hero = Find("Hero").transform;
+		foreach (KeyCode key in new[] { KeyCode.G, KeyCode.J }) {
+			EngineHost.PressKey(key);
+			EngineHost.RunFrames(2);
+			Say(key + ": " + dwarf.name + " plays " + Playing(dwarf.animation, "idle", "attack", "walk", "die"));
+		}
+		foreach (string sound in new[] { "MELEE", "RANGE", "DIE" }) Click(dwarf.Find(sound + " Sound").gameObject);
+		Say("sound buttons clicked: " + dwarf.name + " plays " + Playing(dwarf.animation, "idle", "attack", "walk", "die"));
+		FindDistance distance = Find("Distance").GetComponent<FindDistance>();
+		Transform follow = Find("Follow Camera").transform;
+		Say("hero at " + hero.position + ", follow camera at " + follow.position + ", squared distance to the main camera " + distance.distance);
+		EngineHost.HoldKey(KeyCode.D, true);
+		EngineHost.RunSeconds(0.5f);
+		EngineHost.HoldKey(KeyCode.D, false);
+		EngineHost.RunFrames(1);
+		Say("D held 0.5 s: hero at " + hero.position + ", follow camera at " + follow.position + ", squared distance " + distance.distance);
+		EngineHost.PressKey(KeyCode.DownArrow);
+		EngineHost.RunFrames(2);
+		Say("Down: the hero's model plays " + Playing(hero.Find("Model").animation, "idle", "walk", "attack"));
+		SkinnedMeshRenderer body = hero.Find("Body").GetComponent<SkinnedMeshRenderer>();
+		Texture atlas = body.sharedMaterial.mainTexture;
+		Say("Body: " + hero.Find("Body").childCount + " child left, one skinned mesh with " + body.bones.Length + " bones and a " + atlas.width + "x" + atlas.height + " atlas");
+	}
+
+	static void Say(string line) { Console.WriteLine(Time.timeSinceLevelLoad.ToString("0.0") + " s: " + line); }
+
+	static string Playing(Animation animation, params string[] clips) { return Array.Find(clips, animation.IsPlaying) ?? "nothing"; }
 
 	static GameObject Find(string path) { return GameObject.Find(path); }
 
