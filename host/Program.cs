@@ -67,81 +67,53 @@ public static class Program {
 
 	static readonly string[] shows = { Scenes.TrailerScene, Scenes.DevToolsScene, Scenes.ShowcaseScene };
 
-	// A scene that is not a level: loaded and run (the engine's log is printed) with what its parts react to.
+	// A scene that is not a level, run with what its parts react to while the log prints (EngineHost.Echo).
 	static int Show(string scene) {
 		// The showcase stages its units in Level 1's dungeon.
 		if (scene == Scenes.ShowcaseScene) GameManager.Instance.LevelName = "Level 1";
 		Application.LoadLevel(scene);
 		EngineHost.RunFrames(2);
-		if (scene == Scenes.TrailerScene) Trailer();
-		else if (scene == Scenes.DevToolsScene) DevTools();
-		else Showcase();
+		if (scene == Scenes.TrailerScene) {
+			// To its end: MusicTrigger fades the director's music, then turns the camera off.
+			AudioSource music = Find("Director").GetComponent<AudioSource>();
+			Camera camera = Camera.main;
+			while (camera.enabled && Time.timeSinceLevelLoad < 120f) {
+				float volume = music.volume;
+				EngineHost.RunSeconds(0.5f);
+				if (music.volume != volume) Say("music volume " + music.volume.ToString("0.00") + ", the dwarf at x " + Find("Dwarf").transform.position.x.ToString("0.0"));
+			}
+			Say("camera off");
+		} else if (scene == Scenes.DevToolsScene) {
+			Transform ui = Find("UI Root (2D) - Info").transform;
+			foreach (string button in new[] { "Clear Cache", "Transparency Picker/Forward", "Transparency Picker/Back", "Transparency Picker/Back", "Store/Buy" })
+				Say(button + (UICamera.Click(ui.Find(button).gameObject) ? " clicked; window " + UIWindow.current.name : " refused the click"));
+			Say("Debug Info shown: " + ui.Find("Debug Info").gameObject.activeSelf + ", Touch Hint shown: " + ui.Find("Touch Hint").gameObject.activeSelf);
+			EngineHost.RunSeconds(6f);
+		} else {
+			// The staged dwarf's animation keys and sound buttons; the hero walked right by the D key, its model's next clip.
+			EngineHost.RunSeconds(1f);
+			Transform dwarf = Find("Showcase/dwarfMelee").transform.GetChild(0), hero = Find("Hero").transform;
+			foreach (KeyCode key in new[] { KeyCode.G, KeyCode.J }) Key(key, dwarf.animation, "attack", "walk");
+			foreach (string sound in new[] { "MELEE", "RANGE", "DIE" }) Click(dwarf.Find(sound + " Sound").gameObject);
+			Say("hero at " + hero.position + ", follow camera at " + Find("Follow Camera").transform.position + ", squared distance " + Find("Distance").GetComponent<FindDistance>().distance);
+			EngineHost.HoldKey(KeyCode.D, true);
+			EngineHost.RunSeconds(0.5f);
+			EngineHost.HoldKey(KeyCode.D, false);
+			EngineHost.RunFrames(1);
+			Say("D held 0.5 s: hero at " + hero.position + ", follow camera at " + Find("Follow Camera").transform.position + ", squared distance " + Find("Distance").GetComponent<FindDistance>().distance);
+			Key(KeyCode.DownArrow, hero.Find("Model").animation, "idle", "walk", "attack");
+			Say("Body: " + hero.Find("Body").childCount + " child left, " + hero.Find("Body").GetComponent<SkinnedMeshRenderer>().bones.Length + " bones combined");
+		}
 		return 0;
 	}
 
-	// Until MusicTrigger's fade turns the camera off: the music's volume when it starts, starts to fall and at each
-	// quarter; the end card.
-	static void Trailer() {
-		AudioSource music = Find("Director").GetComponent<AudioSource>();
-		Camera camera = Camera.main;
-		UIWidget logo = Find("Trailer UI/End Card/Logo").GetComponent<UIWidget>();
-		float shown = -1f;
-		bool card = false;
-		while (camera.enabled && Time.timeSinceLevelLoad < 120f) {
-			EngineHost.Frame();
-			float quarter = music.volume < 1f ? (float)Math.Ceiling(music.volume * 4f) : 5f;
-			if (music.isPlaying && quarter != shown) Say("music volume " + music.volume.ToString("0.00") + ", the dwarf at x " + Find("Dwarf").transform.position.x.ToString("0.0"));
-			if (!card && logo.alpha == 1f) Say("end card shown");
-			shown = music.isPlaying ? quarter : shown;
-			card = logo.alpha == 1f;
-		}
-		Say("camera off, fade alpha " + CameraFade.Instance.fadeColor.a);
-	}
-
-	// The cache button and the transparency picker's buttons; what is hidden or switched off; then the emitter's first emit.
-	static void DevTools() {
-		Transform ui = Find("UI Root (2D) - Info").transform;
-		Click(ui.Find("Clear Cache").gameObject);
-		foreach (string button in new[] { "Forward", "Back", "Back" }) {
-			Click(ui.Find("Transparency Picker/" + button).gameObject);
-			Say(button + ": " + UIWindow.current.name + " shown");
-		}
-		Say("Debug Info active: " + ui.Find("Debug Info").gameObject.activeSelf + ", Touch Hint active: " + ui.Find("Touch Hint").gameObject.activeSelf);
-		Say("Store/Buy collider on: " + ui.Find("Store/Buy").collider.enabled + ", click taken: " + UICamera.Click(ui.Find("Store/Buy").gameObject));
-		Say("Model's vertex handles: " + Find("Model").transform.childCount);
-		EngineHost.RunSeconds(6f);
-	}
-
-	// The dwarf's animation keys and sound buttons; the hero walked right; a model's next clip; the combined body.
-	static void Showcase() {
-		EngineHost.RunSeconds(1f);
-		Transform dwarf = Find("Showcase/dwarfMelee").transform.GetChild(0), hero = Find("Hero").transform;
-		foreach (KeyCode key in new[] { KeyCode.G, KeyCode.J }) {
-			EngineHost.PressKey(key);
-			EngineHost.RunFrames(2);
-			Say(key + ": " + dwarf.name + " plays " + Playing(dwarf.animation, "idle", "attack", "walk", "die"));
-		}
-		foreach (string sound in new[] { "MELEE", "RANGE", "DIE" }) Click(dwarf.Find(sound + " Sound").gameObject);
-		Say("sound buttons clicked: " + dwarf.name + " plays " + Playing(dwarf.animation, "idle", "attack", "walk", "die"));
-		FindDistance distance = Find("Distance").GetComponent<FindDistance>();
-		Transform follow = Find("Follow Camera").transform;
-		Say("hero at " + hero.position + ", follow camera at " + follow.position + ", squared distance to the main camera " + distance.distance);
-		EngineHost.HoldKey(KeyCode.D, true);
-		EngineHost.RunSeconds(0.5f);
-		EngineHost.HoldKey(KeyCode.D, false);
-		EngineHost.RunFrames(1);
-		Say("D held 0.5 s: hero at " + hero.position + ", follow camera at " + follow.position + ", squared distance " + distance.distance);
-		EngineHost.PressKey(KeyCode.DownArrow);
+	static void Key(KeyCode key, Animation animation, params string[] clips) {
+		EngineHost.PressKey(key);
 		EngineHost.RunFrames(2);
-		Say("Down: the hero's model plays " + Playing(hero.Find("Model").animation, "idle", "walk", "attack"));
-		SkinnedMeshRenderer body = hero.Find("Body").GetComponent<SkinnedMeshRenderer>();
-		Texture atlas = body.sharedMaterial.mainTexture;
-		Say("Body: " + hero.Find("Body").childCount + " child left, one skinned mesh with " + body.bones.Length + " bones and a " + atlas.width + "x" + atlas.height + " atlas");
+		Say(key + ": " + animation.name + " plays " + (Array.Find(clips, animation.IsPlaying) ?? "nothing"));
 	}
 
 	static void Say(string line) { Console.WriteLine(Time.timeSinceLevelLoad.ToString("0.0") + " s: " + line); }
-
-	static string Playing(Animation animation, params string[] clips) { return Array.Find(clips, animation.IsPlaying) ?? "nothing"; }
 
 	static GameObject Find(string path) { return GameObject.Find(path); }
 

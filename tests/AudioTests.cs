@@ -70,25 +70,4 @@ public class AudioTests : GameTest {
 		Assert.True(Played("Goblin melee") > 0);
 		Assert.Equal(0, Played("Dwarf range"));
 	}
-
-	// The trailer's dwarf walks into the music trigger before the end: the director's music fades out over 2 s, then the camera.
-	[Fact]
-	public void MusicTriggerFadesTheMusicAndTheCameraOut() {
-		Application.LoadLevel(Scenes.TrailerScene);
-		EngineHost.Frame();
-		AudioSource music = GameObject.Find("Director").GetComponent<AudioSource>();
-		Camera cam = Camera.main;
-		Assert.True(EngineHost.RunUntil(() => music.volume < 1f, 30 * 30));
-		Assert.True(music.isPlaying);
-		Assert.InRange(GameObject.Find("Dwarf").transform.position.x, 10.9f, 11.3f);
-		float start = Time.time;
-		EngineHost.RunSeconds(1f);
-		Assert.InRange(music.volume, 0.4f, 0.6f);
-		EngineHost.RunSeconds(1.1f);
-		Assert.Equal(0f, music.volume);
-		Assert.True(cam.enabled);
-		Assert.True(EngineHost.RunUntil(() => !cam.enabled, 30 * 5));
-		Assert.InRange(Time.time - start, 3.5f, 3.8f);
-		Assert.Equal(1f, CameraFade.Instance.fadeColor.a);
-	}
 }

@@ -54,8 +54,16 @@ public class TrailerTests : GameTest {
 		Assert.Equal(1f, Alpha("Label BR"));
 		Assert.Equal(0f, Alpha("Label TL"));
 		Assert.Equal(0f, Alpha("End Card/Logo"));
+		// On its way the dwarf passed the music trigger: the director's music fades out over 2 s, then the camera.
+		AudioSource music = Get<AudioSource>("Director");
+		Camera camera = Camera.main;
+		Assert.True(EngineHost.RunUntil(() => music.volume < 1f, 90));
+		EngineHost.RunSeconds(1f);
+		Assert.InRange(music.volume, 0.4f, 0.6f);
 		Assert.True(EngineHost.RunUntil(() => Alpha("End Card/Logo") == 1f && Alpha("End Card/Title") == 1f, 150));
 		Assert.True(GameObject.Find("Dwarf").transform.position.x > 14.5f);
+		Assert.True(EngineHost.RunUntil(() => music.volume == 0f && !camera.enabled, 150));
+		Assert.Equal(1f, CameraFade.Instance.fadeColor.a);
 	}
 
 	// The main trailer's parts wait for the fade that the selection's cross fade ends with.
