@@ -95,12 +95,13 @@ public static class Program {
 			Transform dwarf = Find("Showcase/dwarfMelee").transform.GetChild(0), hero = Find("Hero").transform;
 			foreach (KeyCode key in new[] { KeyCode.G, KeyCode.J }) Key(key, dwarf.animation, "attack", "walk");
 			foreach (string sound in new[] { "MELEE", "RANGE", "DIE" }) Click(dwarf.Find(sound + " Sound").gameObject);
-			Say("hero at " + hero.position + ", follow camera at " + Find("Follow Camera").transform.position + ", squared distance " + Find("Distance").GetComponent<FindDistance>().distance);
+			Func<string> where = () => "hero at " + hero.position + ", follow camera at " + Find("Follow Camera").transform.position + ", squared distance " + Find("Distance").GetComponent<FindDistance>().distance;
+			Say(where());
 			EngineHost.HoldKey(KeyCode.D, true);
 			EngineHost.RunSeconds(0.5f);
 			EngineHost.HoldKey(KeyCode.D, false);
 			EngineHost.RunFrames(1);
-			Say("D held 0.5 s: hero at " + hero.position + ", follow camera at " + Find("Follow Camera").transform.position + ", squared distance " + Find("Distance").GetComponent<FindDistance>().distance);
+			Say("D held 0.5 s: " + where());
 			Key(KeyCode.DownArrow, hero.Find("Model").animation, "idle", "walk", "attack");
 			Say("Body: " + hero.Find("Body").childCount + " child left, " + hero.Find("Body").GetComponent<SkinnedMeshRenderer>().bones.Length + " bones combined");
 		}
