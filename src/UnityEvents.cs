@@ -36,10 +36,9 @@ public class UnityEvents : MonoBehaviour
 
     void DoPositionStuff(IEnumerable transforms)
     {
-        // The items are Vector3, not Transform, so this cast fails at runtime.
-        foreach( Transform t in transforms )
+        foreach( Vector3 t in transforms )
         {
-            Debug.Log("X position is " + t.position);
+            Debug.Log("X position is " + t.x);
         }
     }
 	
