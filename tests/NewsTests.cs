@@ -11,7 +11,7 @@ using Xunit;
 
 // J19: news fetched over HTTP from a server on 127.0.0.1 that the test runs.
 public class NewsTests : GameTest {
-	// Answers every request with one body and records the asked paths; at most 10 requests, stopped on Dispose.
+	// Records each asked path, then answers with one body; at most 10 requests, stopped on Dispose.
 	sealed class NewsServer : IDisposable {
 		readonly HttpListener listener = new HttpListener();
 		readonly byte[] body;
@@ -32,12 +32,14 @@ public class NewsTests : GameTest {
 		void Answer(IAsyncResult result) {
 			HttpListenerContext context;
 			try { context = listener.EndGetContext(result); } catch (Exception) { return; }
-			context.Response.OutputStream.Write(body, 0, body.Length);
-			context.Response.Close();
+			bool more;
 			lock (Paths) {
 				Paths.Add(context.Request.Url.AbsolutePath);
-				if (Paths.Count < 10) listener.BeginGetContext(Answer, null);
+				more = Paths.Count < 10;
 			}
+			context.Response.OutputStream.Write(body, 0, body.Length);
+			context.Response.Close();
+			if (more) listener.BeginGetContext(Answer, null);
 		}
 
 		public int Count { get { lock (Paths) return Paths.Count; } }
