@@ -32,14 +32,12 @@ public class NewsTests : GameTest {
 		void Answer(IAsyncResult result) {
 			HttpListenerContext context;
 			try { context = listener.EndGetContext(result); } catch (Exception) { return; }
-			bool more;
 			lock (Paths) {
 				Paths.Add(context.Request.Url.AbsolutePath);
-				more = Paths.Count < 10;
+				if (Paths.Count < 10) listener.BeginGetContext(Answer, null);
 			}
 			context.Response.OutputStream.Write(body, 0, body.Length);
 			context.Response.Close();
-			if (more) listener.BeginGetContext(Answer, null);
 		}
 
 		public int Count { get { lock (Paths) return Paths.Count; } }
