@@ -41,6 +41,8 @@ public class ChangeLanguage : MonoBehaviour {
         }
         EventDelegate.Add(popupList.onChange, OnValueChange);
         popupList.value = LocalizationManager.CurrentLanguage;
+        // Showing the current language is no choice of the user's.
+        isDirty = false;
 	}
 
 	private void OnValueChange() {

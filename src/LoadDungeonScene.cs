@@ -84,6 +84,8 @@ public class LoadDungeonScene : MonoBehaviour
 		if(mainDL.error != null) {
 			Debug.LogError(mainDL.error + " for " + DownloadScenes.GetURL(levelName));
 			mainDL.Dispose();
+			setAssetBundle.Unload(false);
+			dependenciesDL.Dispose();
 			yield break;
 		}
 		

@@ -55,6 +55,8 @@ public class NewsFetcher : MonoBehaviour {
 		List<object> newsItems = null;
 		var readStream = new StreamReader(result.webResponse.GetResponseStream());
 		string json = readStream.ReadToEnd();
+		readStream.Close();
+		result.webResponse.Close();
 		// An empty or whitespace body leaves newsItems null, so nothing is broadcast and
 		// lastItemId is unchanged.
 		if(json.Trim().Length > 0) {

@@ -14,7 +14,8 @@ public class ShowVertices : MonoBehaviour
 
 	void OnEnable() {
 		mesh = GetComponent<SkinnedMeshRenderer>().sharedMesh;
-		vertHandles = new List<Transform>();
+		// Handles made before a disable stay known, so they are not made twice.
+		if (vertHandles == null) vertHandles = new List<Transform>();
 	}
 
 	void Update () {

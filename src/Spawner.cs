@@ -34,6 +34,11 @@ public class Spawner : MonoBehaviour
 	    StartCoroutine(spawn());
 	}
 
+    void OnDestroy()
+    {
+        UnitScheduler.RepathEvent -= MeleeRepath;
+    }
+
     void MeleeRepath()
     {
         // A repath pauses spawning until the next gold path arrives.

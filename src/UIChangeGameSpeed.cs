@@ -26,6 +26,10 @@ public class UIChangeGameSpeed : MonoBehaviour {
 		NGUITools.SetActiveChildren(pressedGO, false);
 	} // function end
 
+	void OnDestroy() {
+		TimeHandler.GameSpeedChanged -= OnGameSpeedChanged;
+	} // function end
+
 	void OnPress(bool pressed) {	
 		NGUITools.SetActiveChildren(unPressedGO, !pressed);
 		NGUITools.SetActiveChildren(pressedGO, pressed);

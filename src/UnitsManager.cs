@@ -200,7 +200,10 @@ public class UnitsManager : MonoBehaviour {
             Register (config.unitName, config);
           }
         }
+        // The configs are loaded; the bundle's files are let go.
+        assetBundle.Unload(false);
       }
+      download.Dispose();
     }
     dumpDictionaries();
     // Set only after every bundle has been tried, so readers should wait for this flag before
