@@ -71,12 +71,12 @@ public class AICombat : MonoBehaviour
 	public virtual void StopFighting()
 	{
         // OnStopFighting is sent only when leaving a non-Idle mode, so repeated calls from the
-        // loop, death and level end notify once. The message goes before the reset, so receivers
-        // still see the old mode.
+        // loop, death and level end notify once. The mode is reset first, so receivers such as
+        // AIMoving see the fight over and walk on.
         if(fightMode != FightMode.Idle)
         {
-            SendMessage("OnStopFighting");
             fightMode = FightMode.Idle;
+            SendMessage("OnStopFighting");
         }
 	}
 

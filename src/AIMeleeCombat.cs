@@ -131,10 +131,12 @@ public class AIMeleeCombat : AICombat
 	}
 
 	/// <summary>
-	/// A radius of 0 or less skips the scan, and the previous Target is kept rather than cleared.
+	/// A radius of 0 or less skips the scan and finds no target, so a target held from a range
+	/// scan is not taken for a melee one.
 	/// </summary>
 	void DetermineMeleeTarget()
 	{
+		Target = null;
 		if (meleeRadius > 0)
 		{
 			Target = DetermineTarget(meleeRadius);

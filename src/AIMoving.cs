@@ -151,6 +151,10 @@ public class AIMoving : MonoBehaviour
 			
 			return;
 		}
+		if (currentWaypoint >= path.Length)
+		{
+			return;
+		}
 		
 		// Direction to the next waypoint
 		var dir = path[currentWaypoint] - _transform.position;

@@ -59,12 +59,12 @@ public class AudioManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Each game start launches another coroutine; a previous one that is still waiting keeps
-    /// running alongside it.
+    /// Each game start stops a previous loop that may still be waiting, then launches a new one.
     /// </summary>
     void onGameStart()
     {
         playSnippets = true;
+        StopAllCoroutines();
         StartCoroutine(ChangeOver());
     }
 

@@ -15,8 +15,9 @@ public class DeathListener : NextUnitListener
     {
         base.OnMessage();
 
-        // Once keeps the death clip from looping, so it plays a single time and stays ended.
-        _animation.wrapMode = WrapMode.Once;
+        // ClampForever keeps the death clip from looping, so it plays a single time and holds its
+        // last frame.
+        _animation.wrapMode = WrapMode.ClampForever;
         _animation.CrossFade(animation);
     }
 }

@@ -102,8 +102,7 @@ public static class LoadManager
 		if (config == null) {
 			loadDefaultsTableFromFiles ();
 		}
-		// The group must already be loaded; getMinionsList and the other list helpers pass the
-		// static field before this check runs, so a first call passes null.
+		// The list helpers pass the group through its property, which loads the tables first.
 		List<string> list = new List<string> (theGroup.Keys.Count);
 		foreach (object k in theGroup.Keys) {
 			list.Add (k.ToString ());	
@@ -113,22 +112,22 @@ public static class LoadManager
 	
 	public static List<string> getMinionsList ()
 	{
-		return getListFor (minions);
+		return getListFor (Minions);
 	}
 	
 	public static List<string> getItemsList ()
 	{
-		return getListFor (items);	
+		return getListFor (Items);	
 	}
 	
 	public static List<string> getMobsList ()
 	{
-		return getListFor (mobs);
+		return getListFor (Mobs);
 	}
 	
 	public static List<string> getRandomsList ()
 	{
-		return getListFor (randoms);
+		return getListFor (Randoms);
 	}
 	
 	public static Dictionary<string, string> getMinionPrefabNames ()

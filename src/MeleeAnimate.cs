@@ -77,8 +77,8 @@ public class MeleeAnimate : MonoBehaviour
 	    clips.walk = baseStats.walkAnim;
 	    clips.die = baseStats.dieAnim;
 	    
-        // The order must match PlayerState: Idle, Melee, Range, Walking, Running, Dead. Range and
-        // Dead play once.
+        // The order must match PlayerState: Idle, Melee, Range, Walking, Running, Dead. Range
+        // plays once; Dead plays once and holds its last frame.
         WrapMode[] modes = new WrapMode[]
         {
             WrapMode.Loop,
@@ -86,7 +86,7 @@ public class MeleeAnimate : MonoBehaviour
 	        WrapMode.Once,
 	        WrapMode.Loop,
 	        WrapMode.Loop,
-	        WrapMode.Once
+	        WrapMode.ClampForever
             
         };
         
@@ -269,6 +269,8 @@ public class MeleeAnimate : MonoBehaviour
 		public void Spawn()
 		{
 		    CurrentState = PlayerState.Idle;
+		    // A unit back from its pool keeps nothing of its last life's movement or upgrade.
+		    wasWalking = wasRunning = isUpgrading = false;
 		    Reset();
 		}
         

@@ -80,7 +80,10 @@ public class MobStartup : MonoBehaviour
         Transform clone = PoolManager.Pools[config.groupName].Spawn(prefab, transform.position, Quaternion.identity);
 		// The running count keeps clone names distinct, e.g. the third mob spawned gets suffix 2.
 		clone.name = string.Format("{0} {1}", clone.name, mobCount);
-		clone.SendMessage("OnMobSpawn");
+		// The staged mob joins the scene's mob count and seeks the gold from here, its exit.
+		MobCounter counter = (MobCounter)FindObjectOfType(typeof(MobCounter));
+		counter.AddToCount(1);
+		clone.GetComponent<Seeker>().StartPath(transform.position, SceneManager.Instance.goldPosition, path => clone.GetComponent<MobBase>().OnMobSpawn(counter, transform.position, path));
         mobCount++;
 		return clone;
 	}

@@ -15,6 +15,12 @@ public class NextUnitListener : MonoBehaviour
         _rigidbody = GetComponent<Rigidbody>();
     }
 
+    // A listener gone with its scene hears no more messages.
+    protected virtual void OnDestroy ()
+    {
+        Messenger.RemoveListener(message, OnMessage);
+    }
+
     protected virtual void OnMessage()
     {
     }

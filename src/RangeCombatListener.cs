@@ -59,6 +59,7 @@ public class RangeCombatListener : NextUnitListener
 
     private void OnFinishedFighting()
     {
+        loop = false;
         _animation.CrossFade("idle");
     }
 }

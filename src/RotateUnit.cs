@@ -16,7 +16,7 @@ public class RotateUnit : MonoBehaviour
     public void Next()
     {
         effect.Fire();
-        index++;
+        index = (index + 1) % units.Count;
         ChangeActive();
     }
 
@@ -24,7 +24,7 @@ public class RotateUnit : MonoBehaviour
     {
         for (var i = 0; i < units.Count; i++)
         {
-            // Only the unit at index is active; once index passes the list end, none are.
+            // Only the unit at index is active; Next wraps from the last unit to the first.
             var state = i == index;
             units[i].SetActiveRecursively(state);
         }

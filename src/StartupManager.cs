@@ -41,8 +41,10 @@ public class StartupManager : MonoBehaviour {
 
 	IEnumerator StartUp () {
 		// Null entries are skipped without a delay; each listed object must carry a
-		// StartupListener or GetComponent returns null and StartUp throws.
-		foreach (GameObject go in startupListeners) {
+		// StartupListener or GetComponent returns null and StartUp throws. Objects that register
+		// while the sequence waits are started in their turn.
+		for (int i = 0; i < startupListeners.Count; i++) {
+			GameObject go = startupListeners[i];
 			if (go != null){
 				StartupListener l = go.GetComponent<StartupListener>();
 				l.StartUp();

@@ -125,9 +125,10 @@ public class TipManager : MonoBehaviour
     {
         this.gameStarted = false;
         this.hideTip = true;
-        // Setting inTween blocks every later DisplayTip and makes Update return early, so no new
-        // tip can open after the level ends.
+        // Setting inTween blocks DisplayTip while the open tip closes, and turning Update off keeps
+        // any new tip from opening after the level ends.
         this.inTween = true;
+        this.enabled = false;
     }
 
     void OnShowSpeed() 
@@ -397,6 +398,8 @@ public class TipManager : MonoBehaviour
 
     void PlayClose() 
     {
+        // A tip closed early drops its pending timer, so the timer cannot close the next tip.
+        CancelInvoke("CloseTipTimer");
         this.currentTween.PlayReverse();
     }
 

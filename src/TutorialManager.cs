@@ -55,8 +55,8 @@ public class TutorialManager : MonoBehaviour {
 
 		pointerSprite = pointer.GetComponentInChildren<UISprite>();  
 
-		// get tutorial steps
-		steps = GetComponentsInChildren<TutorialStep>().ToList();
+		// get tutorial steps, keeping any that TutorialAddSteps handed in before this Start
+		steps.AddRange(GetComponentsInChildren<TutorialStep>());
 		// Names compare as text, case-insensitively, so "Step10" sorts before "Step2".
 		IComparer<TutorialStep> nameSorter = new NameSorter();
 		steps.Sort(nameSorter);

@@ -11,6 +11,7 @@ public class UIItemPathCheck : MonoBehaviour
     private bool _isPathPossible;
     private int _count;
     private int _startLocationCount;
+    private GraphUpdateObject _forceWall;
 
     void OnEnable()
     {
@@ -62,16 +63,22 @@ public class UIItemPathCheck : MonoBehaviour
 			// -1 sets every bit, so paths may use all graphs.
 			int graphMask = -1;
 			Debug.Log(string.Format("path from {0} to {1} for mask: {2}", start, SceneManager.Instance.goldPosition, graphMask));
-            _seeker.StartPath( start, SceneManager.Instance.goldPosition, OnPathComplete, graphMask);
+            // Each check is a path of its own: one Seeker would cancel the earlier ones.
+            AstarPath.StartPath(ABPath.Construct(start, SceneManager.Instance.goldPosition, OnPathComplete));
         }
         StartCoroutine(WaitForPathing());
     }
 
     private void AddPenalty(Vector3 worldPoint){
+		// The wall's size, standing at the tapped point.
 		Bounds bounds = tmpForceWall.collider.bounds;
+		bounds.center = worldPoint;
 		GraphUpdateObject o = new GraphUpdateObject(bounds);
 		o.modifyWalkability = true;
 		o.setWalkability = false;
+		// Kept so WaitForPathing can give the nodes back once the check is done.
+		o.trackChangedNodes = true;
+		_forceWall = o;
 		// Graph mask 2 marks only the graph at index 1 as unwalkable inside the wall bounds.
 		o.nnConstraint.graphMask = 2;
 		Debug.Log("Adding temporary penalty for mask: " + o.nnConstraint.graphMask); 
@@ -94,5 +101,6 @@ public class UIItemPathCheck : MonoBehaviour
         // passes.
         bool result = _isPathPossible && _count == _startLocationCount;
         Debug.Log("PathCheck: " + result);
+        _forceWall.RevertFromBackup();
     }
 }

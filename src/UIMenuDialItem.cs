@@ -21,8 +21,9 @@ public class UIMenuDialItem : MonoBehaviour
     {
         set
         {
-            // Costs and sprite are recomputed only when the config really changes.
-            if(config != value) {
+            // Costs and sprite are recomputed only when the config really changes, or when the
+            // slot holds it but has not been set up with it yet.
+            if(config != value || menuSprite.Config != value) {
                 config = value;
                 Reset();
             }

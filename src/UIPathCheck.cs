@@ -44,7 +44,8 @@ public class UIPathCheck : MonoBehaviour
 
         foreach(Vector3 start in _startLocations)
         {
-            _seeker.StartPath( start, worldPoint, OnPathComplete);
+            // Each check is a path of its own: one Seeker would cancel the earlier ones.
+            AstarPath.StartPath(ABPath.Construct(start, worldPoint, OnPathComplete));
         }
         StartCoroutine( WaitForPathing() );
     }

@@ -87,6 +87,11 @@ public class UIPopupMenu : MonoBehaviour {
 			return;
 		}
 
+		// Drops any minion selection or pending move left from before, unhooking its kill event.
+		if (fighterBase != null) {
+			clearMinion();
+		}
+
 		fighterBase = minion.GetComponent<FighterBase>();
 		// Subscribed so the menu closes if this minion dies; clearMinion removes the handler.
 		fighterBase.KilledEvent += OnKilled;

@@ -42,25 +42,25 @@ public class UIStartPauseButton : MonoBehaviour {
 
 	void pauseGame() {
 		Messenger.Broadcast("OnGamePause");
-		// The flag is flipped, not set, so each pause has to be followed by a resume to stay in
-		// step.
-		_gamePaused = !_gamePaused;        
+		// The flag is set, not flipped, so a pause of a paused game leaves it paused.
+		_gamePaused = true;        
 	} // function end
 
 	void resumeGame() {
 		Messenger.Broadcast("OnGameResume");
-		_gamePaused = !_gamePaused;
+		_gamePaused = false;
         
 	} // function end
 
 	void OnApplicationPause(bool paused) {
-		// Application pause events that arrive before Start are ignored.
-		if(!_initialized)
+		// Application pause events that arrive before Start, or before the game has started, are
+		// ignored.
+		if(!_initialized || !_gameStarted)
 			return;
 
 		if(paused) {
-			// Losing focus calls pauseGame even if the game is already paused, which flips
-			// _gamePaused.
+			// Losing focus calls pauseGame even if the game is already paused; coming back
+			// resumes it.
 			pauseGame();
 		} else {
 			resumeGame();

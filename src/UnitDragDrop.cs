@@ -86,13 +86,14 @@ public class UnitDragDrop : MonoBehaviour {
 	
 	void OnPress(bool isPressed)
 	{
-		mIsDragging = false;
 		Collider col = collider;
 		// The collider is off while pressed so the drop ray hits the target beneath.
 		if (col != null) col.enabled = !isPressed;
 		
+		// Drop still sees whether this press dragged the unit.
 		if (!isPressed){
 			Drop();
 		}
+		mIsDragging = false;
 	}
 }

@@ -51,8 +51,8 @@ public class UnitScheduler : MonoBehaviour {
 		while (true) {
 
 			bool flipRepathFlag = false;
-			// Clears run before adds in the same frame; both call updatePenalty, which ignores the
-			// walk flag.
+			// Clears run before adds in the same frame; both call updatePenalty, and a clear adds
+			// no penalty.
 			for (int i = 0; i < penaltiesClear.Count; i++) {
 				PenaltyInfo penaltyInfo = penaltiesClear[i];
 				updatePenalty(penaltyInfo, false);
@@ -105,7 +105,8 @@ public class UnitScheduler : MonoBehaviour {
 		Vector3 size = Vector3.one * penaltyBoundsFactor;
 		Bounds b = new Bounds(info.center, size);
     GraphUpdateObject guo = new GraphUpdateObject(b);
-    guo.addPenalty = info.amount;
+    // The update resets the area's penalty before adding, so a clear adds nothing.
+    guo.addPenalty = walk ? info.amount : 0;
 		AstarPath.active.UpdateGraphs(guo);
 	}
 }

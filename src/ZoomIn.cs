@@ -37,7 +37,8 @@ public class ZoomIn : MonoBehaviour {
         float distCovered = (Time.time - startTime) * speed;
         // Pan offset and distance share one fraction, so they move together. Lerp clamps the
         // fraction to 0..1.
-        float fracJourney = distCovered / journeyLength;
+        // With no distance to cover the journey is done at once.
+        float fracJourney = journeyLength > 0f ? distCovered / journeyLength : 1f;
 
         float smoothedDist = Mathf.Lerp(startDistance, distance, fracJourney);
         Vector3 smoothedPos = Vector3.Lerp(startPos, endPos, fracJourney);
@@ -46,8 +47,9 @@ public class ZoomIn : MonoBehaviour {
         cc.IdealPanOffset = smoothedPos;
         cc.IdealDistance = smoothedDist;
 
-        // The step advances only when both values compare equal to their targets.
-        if (cc.IdealDistance == distance && cc.IdealPanOffset == endPos) {
+        // The step advances once the journey is covered, whatever the controller made of the
+        // values.
+        if (fracJourney >= 1f) {
             TutorialManager.Instance.NeedsToWait = false;
             doLerp = false;
         }

@@ -46,6 +46,25 @@ public class AudioTests : GameTest {
 		Assert.Equal(3, Played("Snippets"));
 		Assert.Equal(1, Played("Full music"));
 
+		// Left at once and started again while the last loop waits: one loop plays on, a snippet at a time.
+		UICamera.Click(GameObject.Find("Options Button"));
+		EngineHost.RunFrames(5);
+		UICamera.Click(GameObject.Find(Scenes.OptionsPanel + "/Main Menu"));
+		EngineHost.RunFrames(16);
+		Level();
+		UICamera.Click(GameObject.Find("Dungeon UI/StartPause"));
+		float last = Time.time;
+		int played = Played("Snippets");
+		EngineHost.RunUntil(() => {
+			if (Played("Snippets") > played) {
+				Assert.True(Time.time - last >= 5f);
+				last = Time.time;
+				played++;
+			}
+			return played == 8;
+		}, 30 * 90);
+		Assert.Equal(8, played);
+
 		Messenger<float>.Broadcast(VolumeMapper.GetEvent(VolumeMapper.VolumeType.Effects), 0.3f);
 		Assert.Equal(0.3f, AudioController.GetCategoryVolume("Sound Effects"));
 		Assert.Equal(1f, AudioController.GetCategoryVolume("Music"));

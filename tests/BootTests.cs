@@ -20,9 +20,15 @@ public class BootTests : GameTest {
 		Assert.NotNull(StoreManager.Instance);
 		Assert.False(StoreManager.Instance.CanMakePurchases);
 
-		// The staged start-up turns the menu on; the manager removes itself.
+		// The staged start-up turns the menu on, and an object that registers while it waits in its turn; the manager
+		// removes itself.
+		GameObject late = new GameObject("Late");
+		late.AddComponent<StartupListener>();
+		late.SetActive(false);
+		GameObject.Find("StartupManager").GetComponent<StartupManager>().AddGameObject(late);
 		EngineHost.RunSeconds(1f);
 		Assert.True(GameObject.Find("Menu").activeSelf);
+		Assert.True(late.activeSelf);
 		Assert.Null(GameObject.Find("StartupManager"));
 
 		// Loading the main scene again keeps one of each singleton and counts no second run.

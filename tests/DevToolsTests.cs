@@ -57,8 +57,8 @@ public class DevToolsTests : GameTest {
 		Assert.All(GameObject.Find("UI Root (2D) - Info").GetComponentsInChildren<UIWidget>(), w => Assert.False(w.enabled));
 	}
 
-	// MobStartup stages each unit its children name; its "OnMobSpawn" finds no receiver (MobBase's takes a counter, exit
-	// and path), so the staged mob stays put once the game starts. The start sets the timing logger going.
+	// MobStartup stages each unit its children name; the staged mob, given the scene's counter, its point as the exit and
+	// a path, walks to the gold once the game starts. The start sets the timing logger going.
 	[Fact]
 	public void TheShowcaseStagesTheNamedUnitsAndTheStartSetsTheTimersLogging() {
 		Boot();
@@ -70,7 +70,6 @@ public class DevToolsTests : GameTest {
 		Assert.True(goblin.name.StartsWith("Goblin") && goblin.name.EndsWith(" 0"));
 		Assert.Equal(showcase.Find("goblinMelee").position, goblin.position);
 		Assert.Equal(0, showcase.Find("Light").childCount);
-		Assert.Equal(1, Logged("Error: SendMessage OnMobSpawn has no receiver!"));
 
 		// Half a second on, the minions show their third level's model.
 		MinionBase dwarf = showcase.Find("dwarfMelee").GetComponentInChildren<MinionBase>();
@@ -85,6 +84,6 @@ public class DevToolsTests : GameTest {
 		Assert.Equal(11, Logged("++ .1 fired"));
 		Assert.True(Logged("frame fired") >= 30);
 		EngineHost.RunSeconds(1f);
-		Assert.Equal(showcase.Find("goblinMelee").position, goblin.position);
+		Assert.True(Vector3.Distance(goblin.position, Scenes.GoldPosition) < Vector3.Distance(showcase.Find("goblinMelee").position, Scenes.GoldPosition) - 1f);
 	}
 }

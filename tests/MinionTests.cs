@@ -127,6 +127,51 @@ public class MinionTests : GameTest {
 		Assert.Empty(Pool("minions"));
 	}
 
+	// A minion killed while it upgrades comes back from its pool as a new one: placed again (after the pool's four other
+	// dwarves), it walks in walking.
+	[Fact]
+	public void AMinionKilledWhileItUpgradesWalksInWhenPlacedAgain() {
+		Dungeon();
+		Messenger<int>.Broadcast("GoldChanged", 200);
+		Messenger<int>.Broadcast("ManaChanged", 300);
+		Place(0, Barracks);
+		Transform minion = Pool("minions").Single();
+		Tap(minion.position);
+		Choose("Existing Minion Menu", 90f);
+		minion.GetComponent<AICombat>().Hit(1000, AttackType.Range);
+		EngineHost.RunSeconds(11f);
+		Assert.False(minion.gameObject.activeSelf);
+
+		for (int i = 1; i <= 5; i++) Place(0, Barracks + new Vector3(-1.2f * i, 0f, 2f));
+		Assert.True(minion.gameObject.activeSelf);
+		UICamera.Click(GameObject.Find("Dungeon UI/StartPause"));
+		Assert.True(EngineHost.RunUntil(() => minion.GetComponent<Animation>().IsPlaying("walk"), 30));
+	}
+
+	// A move chosen and then left for a tap on another minion: that one's dial opens, the pending move and its highlight
+	// are dropped, and the first minion's death leaves the new dial open.
+	[Fact]
+	public void ATapOnAnotherMinionDropsAPendingMoveAndTheFirstOnesDeathLeavesItsDialOpen() {
+		Dungeon();
+		Messenger<int>.Broadcast("ManaChanged", 100);
+		Place(0, Barracks + new Vector3(-2f, 0f, 0f));
+		Place(2, Barracks + new Vector3(-4f, 0f, 1f));
+		Transform dwarf = Pool("minions").First(), human = Pool("minions").Last();
+		UICamera.Click(GameObject.Find("Dungeon UI/StartPause"));
+		EngineHost.RunSeconds(3f);
+		MeshRenderer floor = GameObject.Find("Valid Block").GetComponent<MeshRenderer>();
+
+		Tap(dwarf.position + Vector3.up * 0.5f);
+		Choose("Existing Minion Menu", 270f);
+		Assert.Equal("Highlight", floor.sharedMaterial.name);
+		Tap(human.position + Vector3.up * 0.5f);
+		Assert.True(Find("Existing Minion Menu").activeSelf);
+		Assert.Equal("Floor", floor.sharedMaterial.name);
+		dwarf.GetComponent<AICombat>().Hit(1000, AttackType.Range);
+		EngineHost.RunSeconds(0.5f);
+		Assert.True(Find("Existing Minion Menu").activeSelf);
+	}
+
 	// A new unit's mana grows with the distance d from the barracks: base + round(sqrt(d + 1) * base * manaFactor);
 	// heal (healCostFactor 15% of the level's cost), upgrade (the next level's cost) and delete (the level's mana back)
 	// are priced from the tapped minion's level.

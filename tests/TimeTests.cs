@@ -112,6 +112,14 @@ public class TimeTests : GameTest {
 		EngineHost.Pause(false);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.False(Paused());
+		// Paused by the player, then sent away and back: the game runs again, and the next click pauses it.
+		UICamera.Click(button);
+		EngineHost.Pause(true);
+		EngineHost.Pause(false);
+		Assert.Equal(1f, Time.timeScale);
+		UICamera.Click(button);
+		Assert.Equal(0f, Time.timeScale);
+		UICamera.Click(button);
 
 		// The options panel pauses while open; its Done button resumes.
 		UICamera.Click(GameObject.Find("Options Button"));

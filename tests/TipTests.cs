@@ -70,11 +70,18 @@ public class TipTests : GameTest {
 		EngineHost.RunSeconds(1f);
 		Messenger<GameObject>.Broadcast("ShowPopup", GameObject.Find("Popup Menu").transform.GetChild(0).gameObject);
 
-		// Mana and gold keep changing, yet each tip shows once; the speed tip waits its turn in a drawn corner.
+		// The mana tip tapped away early takes its timer along: the wheel tip after it stays its full five seconds.
+		Assert.Equal(Mana, Text(Open));
+		UICamera.Click(Open.gameObject);
+		Assert.True(EngineHost.RunUntil(() => Open != null && Text(Open) == Wheel && Open.tweenFactor == 1f, 60));
+		float opened = Time.time;
+		Assert.True(EngineHost.RunUntil(() => Open == null, 300));
+		Assert.True(Time.time - opened >= 5f);
+
+		// Mana and gold keep changing, yet each tip shows once; the speed tip waited its turn, in a drawn corner.
 		List<string> shown = Watch(30f);
-		Assert.Equal(new[] { Mana, Wheel, Gold }, shown.Take(3));
-		Assert.Equal(4, shown.Count);
-		Assert.EndsWith(": " + Speed, shown[3]);
+		Assert.EndsWith(": " + Speed, shown[0]);
+		Assert.Equal(new[] { Gold }, shown.Skip(1));
 		Assert.DoesNotContain("Error: Unknown alignment", string.Join("\n", EngineHost.Log));
 
 		// The mobs carried the gold away: the level ended, and no generic tip shows after it.

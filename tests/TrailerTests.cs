@@ -64,6 +64,15 @@ public class TrailerTests : GameTest {
 		Assert.True(GameObject.Find("Dwarf").transform.position.x > 14.5f);
 		Assert.True(EngineHost.RunUntil(() => music.volume == 0f && !camera.enabled, 150));
 		Assert.Equal(1f, CameraFade.Instance.fadeColor.a);
+		// The orc lies as it fell: its death clip holds its last frame.
+		Assert.True(Playing("Orc", "die"));
+
+		// Played again, the trailer's messages reach its own units only, none of the last run's.
+		int from = EngineHost.Log.Count;
+		Application.LoadLevel(Scenes.TrailerScene);
+		EngineHost.RunSeconds(3f);
+		Assert.True(Playing("Knight", "walk"));
+		Assert.DoesNotContain(EngineHost.Log.Skip(from), l => l.StartsWith("Error"));
 	}
 
 	// The main trailer's parts wait for the fade that the selection's cross fade ends with.

@@ -34,6 +34,13 @@ public class AstarPath : MonoBehaviour {
 		if ((guo.nnConstraint.graphMask & 1) != 0) astarData.gridGraph.UpdateArea(guo);
 	}
 
+	// Computed at once: the path's callback gets it before StartPath returns.
+	public static void StartPath(ABPath p) {
+		Calculate(p, p.startPoint, p.endPoint);
+		p.done = true;
+		if (p.callback != null) p.callback(p);
+	}
+
 	// Fills p (nodes and points, or error and errorLog); computed at once.
 	internal static void Calculate(Path p, Vector3 start, Vector3 end) {
 		GridGraph graph = active != null ? active.astarData.gridGraph : null;

@@ -1,4 +1,4 @@
-// Stand-in for the A* Pathfinding Project's Seeker, Path and OnPathDelegate (global namespace, as in the package): path requests answered at once on the grid.
+// Stand-in for the A* Pathfinding Project's Seeker, Path, ABPath and OnPathDelegate (global namespace, as in the package): path requests answered at once on the grid.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -28,6 +28,16 @@ public class Path {
 
 	public void Release(object o) {
 		if (!claimed.Remove(o)) throw new ArgumentException("Releasing a path that " + o + " has not claimed");
+	}
+}
+
+// A path from one point to another, for AstarPath.StartPath (no Seeker: nothing cancels it).
+public class ABPath : Path {
+	public Vector3 startPoint, endPoint;
+	public OnPathDelegate callback;
+
+	public static ABPath Construct(Vector3 start, Vector3 end, OnPathDelegate callback = null) {
+		return new ABPath { startPoint = start, endPoint = end, callback = callback };
 	}
 }
 
