@@ -46,12 +46,10 @@ public class Seeker : MonoBehaviour {
 
 	// The search runs at once: the callback gets the finished path (error set if none) before StartPath returns.
 	public Path StartPath(Vector3 start, Vector3 end, OnPathDelegate callback, int graphMask = -1) {
-		Path p = new Path();
+		ABPath p = ABPath.Construct(start, end, callback);
 		p.nnConstraint.graphMask = graphMask;
 		current = p;
-		AstarPath.Calculate(p, start, end);
-		p.done = true;
-		if (callback != null) callback(p);
+		AstarPath.StartPath(p);
 		return p;
 	}
 
