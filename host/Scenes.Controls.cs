@@ -1,4 +1,4 @@
-// J11, J20, J21: the dungeon level's time controls, camera parts, gesture filter and combat sounds.
+// The dungeon level's time controls, camera parts, gesture filter and combat sounds.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -13,7 +13,7 @@ public static partial class Scenes {
 	}
 
 	static partial void AddDungeonCamera(Transform rig, Transform ui) {
-		// J11: the start/pause button's Start and Pause halves and its ad, the speed buttons, the speed label, the paused overlay.
+		// The start/pause button's Start and Pause halves and its ad, the speed buttons, the speed label, the paused overlay.
 		Transform startPause = ui.Find("StartPause");
 		Object("Ad", startPause).AddComponent<ShowAd>().Set("placement", "pause").Set("listenForMessage", "");
 		foreach (UIStartPauseButtonToggle.StartPause half in new[] { UIStartPauseButtonToggle.StartPause.Start, UIStartPauseButtonToggle.StartPause.Pause }) {
@@ -37,7 +37,7 @@ public static partial class Scenes {
 		speed.AddComponent<UISpeedChanged>();
 		UI("Paused", ui).AddComponent<UIPaused>();
 
-		// J20: the game camera takes world events (off while paused) and makes the LOD cameras on its first frame.
+		// The game camera takes world events (off while paused) and makes the LOD cameras on its first frame.
 		GameObject cam = rig.GetComponentInChildren<Camera>().gameObject;
 		if (cam.GetComponent<UICamera>() == null) cam.AddComponent<UICamera>().eventReceiverMask = LayerMaskExtensions.NamesToMask("Minion", "Item");
 		cam.AddComponent<PauseListener>();
@@ -63,7 +63,7 @@ public static partial class Scenes {
 		statue.AddComponent<FixLayers>().Set("mainLayer", "Wall").Set("lod0", new[] { near.transform }).Set("lod1", new[] { far.transform });
 		statue.AddComponent<LODManager>().Set("distances", new[] { LODCrossover * LODCrossover });
 
-		// J21: the units' combat sounds.
+		// The units' combat sounds.
 		foreach (string unit in MinionNames) UnitSounds(Minion(unit).unitPrefab.gameObject, unit);
 		foreach (string unit in MobNames) UnitSounds(Mob(unit).unitPrefab.gameObject, unit);
 	}

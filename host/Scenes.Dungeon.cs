@@ -1,4 +1,4 @@
-// J8-J10: the green dungeon levels ("Level N" scenes, loaded additively into "Selection"): ground and walls, the A*
+// The green dungeon levels ("Level N" scenes, loaded additively into "Selection"): ground and walls, the A*
 // grid, SceneManager, the wave spawner, the pools with the mob and minion prefabs, the HUD and the end-of-level dialog.
 using System.Collections.Generic;
 using Pathfinding;
@@ -13,13 +13,13 @@ public static partial class Scenes {
 	public static readonly string[] MinionNames = { "Dwarf", "Elf", "Human" };
 	public static readonly string[] MobNames = { "Goblin", "Skeleton Archer" };
 
-	// J6/J7 (Scenes.Minions.cs): dials, MinionSpawner... under the dungeon's UI root.
+	// Scenes.Minions.cs: dials, MinionSpawner... under the dungeon's UI root.
 	static partial void AddDungeonUI(Transform ui);
-	// J11/J20/J21 (Scenes.Controls.cs): time controls, camera/gesture/audio parts on the camera rig (tagged CameraController) and the UI.
+	// Scenes.Controls.cs: time controls, camera/gesture/audio parts on the camera rig (tagged CameraController) and the UI.
 	static partial void AddDungeonCamera(Transform rig, Transform ui);
-	// J13 (Scenes.Tutorial.cs): tips under the dungeon's UI root.
+	// Scenes.Tutorial.cs: tips under the dungeon's UI root.
 	static partial void AddDungeonTips(Transform ui);
-	// J16/J18 (Scenes.Store.cs): ShowAd under the start/pause button ("ShowAdNow"), ShowLeaderboard in the end dialog ("OnShowEndGame").
+	// Scenes.Store.cs: ShowLeaderboard in the end dialog ("OnShowEndGame"); the start/pause button's ShowAd is in Scenes.Controls.cs.
 	static partial void AddDungeonAdsAndLeaderboard(Transform startPause, Transform endGame);
 
 	static partial void RegisterDungeonScenes() {
@@ -160,7 +160,7 @@ public static partial class Scenes {
 		DungeonBlock("Wall East", dungeon, "Wall", new Vector3(10.5f, 1f, 0f), new Vector3(1f, 2f, 12f));
 		DungeonBlock("Wall Middle", dungeon, "Wall", new Vector3(0f, 1f, -1.5f), new Vector3(1f, 2f, 9f));
 		Object("Gold", dungeon, "Gold").transform.position = GoldPosition;
-		// J4: blank decorations that come in one by one after the start (not walls: the A* scan reads those at once).
+		// Blank decorations that come in one by one after the start (not walls: the A* scan reads those at once).
 		GameObject[] parts = new GameObject[3];
 		for (int i = 0; i < parts.Length; i++) (parts[i] = Object("Torch " + (i + 1), dungeon)).SetActive(false);
 		dungeon.gameObject.AddComponent<LoadDungeonLevelPiecemeal>().Set("parts", parts);
@@ -194,7 +194,7 @@ public static partial class Scenes {
 		Transform pools = Object("Pools").transform;
 		foreach (string pool in new[] { "spawners", "mobs", "minions", "effects", "health" })
 			Object(pool, pools).AddComponent<SpawnPool>().poolName = pool;
-		// J4: fills the pools after the cross fade, from the new-unit dial's army and the wave.
+		// Fills the pools after the cross fade, from the new-unit dial's army and the wave.
 		pools.gameObject.AddComponent<PoolPrimer>().Set("effectPrefabs", new[] { Minion("Elf").unitPrefab.GetComponent<AIRangeLaunch>().missilePrefab });
 
 		GameObject spawnerPrefab = EngineHost.Prefab("GroupSpawner");

@@ -1,4 +1,4 @@
-// J3-J5: the level selection windows of the main scene, the loading scene and "Selection" (dungeon loading, army wheel,
+// The level selection windows of the main scene, the loading scene and "Selection" (dungeon loading, army wheel,
 // storage boxes, enter button, cross fade).
 using System.Collections.Generic;
 using UnityEngine;
@@ -6,7 +6,7 @@ using UnityEngine;
 public static partial class Scenes {
 	public const string LoadingScene = "Loading", SelectionScene = "Selection";
 
-	// J3: a window of level buttons for each dungeon set (next/back between them, the tutorial button on the first)
+	// A window of level buttons for each dungeon set (next/back between them, the tutorial button on the first)
 	// and the loading window that FakeOutLoading shows before the load.
 	static partial void AddLevelSelection(Transform ui) {
 		UIPanel loading = Panel("Loading Panel", ui);
@@ -56,14 +56,14 @@ public static partial class Scenes {
 		EngineHost.RegisterScene(SelectionScene, BuildSelection);
 	}
 
-	// J4: the loading scene between the main scene and a level (UILoading reads GameManager's level name).
+	// The loading scene between the main scene and a level (UILoading reads GameManager's level name).
 	static void BuildLoading() {
 		GameObject go = UI("Loading", UIRoot("UI Root (2D) - Loading"));
 		go.AddComponent<UILoading>().Set("levelName", MainScene);
 		UI("Progress Bar", go.transform).AddComponent<UISlider>().value = 0f;
 	}
 
-	// J4/J5: the scene a level's dungeon is loaded into. The selection UI (army wheel, storage boxes, description, enter
+	// The scene a level's dungeon is loaded into. The selection UI (army wheel, storage boxes, description, enter
 	// button) is removed once the cross fade ends; the dungeon loader and the end-of-level curtain stay.
 	static void BuildSelection() {
 		Transform ui = UIRoot("UI Root (2D) - Selection");
@@ -96,7 +96,7 @@ public static partial class Scenes {
 		AddArmyWheel(ui, enter);
 	}
 
-	// J5: eight wheel slots (the last four locked behind the "Enhanced" purchase), a home slot for each minion kind
+	// Eight wheel slots (the last four locked behind the "Enhanced" purchase), a home slot for each minion kind
 	// with its unit, and the storage boxes (all locked behind the same purchase).
 	static void AddArmyWheel(Transform ui, GameObject done) {
 		UI("Full Screen", ui).AddComponent<FullScreen>().gameObject.AddComponent<BoxCollider>();

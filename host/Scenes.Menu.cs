@@ -1,4 +1,4 @@
-// J2/J12: the main menu's windows (main menu, dungeon list opening the first set's levels, quit panel, back button) and the contents
+// The main menu's windows (main menu, dungeon list opening the first set's levels, quit panel, back button) and the contents
 // of the persistent options window prefab (options button and options panel).
 using UnityEngine;
 

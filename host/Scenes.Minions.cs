@@ -1,4 +1,4 @@
-// J6, J7: placing and managing minions in the dungeon: the tap selector on the camera, the popup dials (new unit;
+// Placing and managing minions in the dungeon: the tap selector on the camera, the popup dials (new unit;
 // existing minion: heal, upgrade, delete, move), MinionSpawner with its teleport marker, BuffSpawner, the valid-block
 // highlight, and the dial's pictures and teleport effect of the minion configs.
 using System;

@@ -1,4 +1,4 @@
-// J15, J16, J18, J19: the main scene's store panel, ad and leaderboard buttons and the news ticker.
+// The main scene's store panel, ad and leaderboard buttons and the news ticker.
 using UnityEngine;
 
 public static partial class Scenes {

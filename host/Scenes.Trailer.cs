@@ -1,5 +1,5 @@
-// J22: the trailer scene (units walk their paths into triggers, fight, shoot, die; corner labels, camera paths, end card,
-// the music fading out). J23: the developer tools scene (prefs dump and tests, transparency and screenshot tools, the UI
+// The trailer scene (units walk their paths into triggers, fight, shoot, die; corner labels, camera paths, end card,
+// the music fading out). The developer tools scene (prefs dump and tests, transparency and screenshot tools, the UI
 // event logger, the small test scripts) and the unit showcase (with the timing logger and the unit test tools).
 using System.Collections.Generic;
 using PathologicalGames;
@@ -65,10 +65,10 @@ public static partial class Scenes {
 		Trigger<NextCameraTrigger>("Camera Trigger", new Vector3(11f, 0f, 0f)).Set("cameraPath", path2);
 		Trigger<EffectTrigger>("Effect Trigger", new Vector3(5f, 0f, 4f)).Set("unit", rotate);
 		Trigger<LabelTrigger>("Label Dwarves", new Vector3(9f, 0f, 4f)).Set("label", LabelTrigger.LabelLocation.BottomRight).Set("text", "The dwarves hold");
-		// J21: the dwarf's last trigger before the end fades the director's music and the camera out.
+		// The dwarf's last trigger before the end fades the director's music and the camera out.
 		Trigger<MusicTrigger>("Music Trigger", new Vector3(12f, 0f, 4f)).Set("audio", director.GetComponent<AudioSource>()).Set("fadeTime", 2f);
 		Trigger<EndTrailerTrigger>("End Trigger", new Vector3(15f, 0f, 4f));
-		// J23: logs the knight passing.
+		// Logs the knight passing.
 		Trigger<TempTrigger>("Temp Trigger", new Vector3(1.5f, 0f, 0f));
 
 		Transform ui = UIRoot("Trailer UI");

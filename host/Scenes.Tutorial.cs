@@ -1,9 +1,9 @@
-// J13/J14: the tips of a level's UI, and the tutorial scenes ("Tutorial" and its additive "Tutorial Dungeon").
+// The tips of a level's UI, and the tutorial scenes ("Tutorial" and its additive "Tutorial Dungeon").
 using System.Collections.Generic;
 using UnityEngine;
 
 public static partial class Scenes {
-	// J13: the tip corners (a tween sliding in a tappable box with a label) and the tips a level's TipManager holds.
+	// The tip corners (a tween sliding in a tappable box with a label) and the tips a level's TipManager holds.
 	public static TipManager AddTips(Transform ui) {
 		GameObject go = Object("Tips", ui);
 		go.layer = ui.gameObject.layer;
@@ -56,7 +56,7 @@ public static partial class Scenes {
 		EngineHost.RegisterScene(TutorialDungeonScene, BuildTutorialDungeon);
 	}
 
-	// J14: the selection scene with the tutorial dungeon's loader, and the tutorial's UI root: the manager, its pointer
+	// The selection scene with the tutorial dungeon's loader, and the tutorial's UI root: the manager, its pointer
 	// and description (tapped to go on), a full-screen drop catcher and the selection steps.
 	static void BuildTutorial() {
 		BuildSelection();
@@ -90,7 +90,7 @@ public static partial class Scenes {
 		AddTutorialStep<TutorialUIWait>(root, "Step 00 Welcome", "Welcome, keeper! Your dungeon needs an army");
 	}
 
-	// J14: a dungeon level whose taps go through the tutorial's selector, the dungeon steps (added to the manager by
+	// A dungeon level whose taps go through the tutorial's selector, the dungeon steps (added to the manager by
 	// TutorialAddSteps) and a hint block that the end of the tutorial removes.
 	static void BuildTutorialDungeon() {
 		BuildDungeon(TutorialDungeonScene);

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J16: AdsManager's rules and the main menu's ad on "MainSceneLoaded".
+// AdsManager's rules and the main menu's ad on "MainSceneLoaded".
 public class AdsTests : GameTest {
 	static AdsManager Ads { get { return AdsManager.Instance; } }
 

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J17: the game's events become GameAnalytics design events with the ids AnalyticsManager builds.
+// The game's events become GameAnalytics design events with the ids AnalyticsManager builds.
 public class AnalyticsTests : GameTest {
 	static GameObject Selection(string path) { return GameObject.Find("UI Root (2D) - Selection/" + path); }
 	static List<GA.GAEvent> Events(string id) { return GA.API.Events.Where(e => e.eventID == id).ToList(); }

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// J5: the army wheel of "Selection" and its storage boxes.
+// The army wheel of "Selection" and its storage boxes.
 public class ArmyTests : GameTest {
 	static GameObject Find(string path) { return GameObject.Find("UI Root (2D) - Selection/" + path); }
 	static void Click(string path) { Assert.True(UICamera.Click(Find(path))); }

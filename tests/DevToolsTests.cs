@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J23: the developer tools do what they say.
+// The developer tools do what they say.
 public class DevToolsTests : GameTest {
 	static void Click(string name) { Assert.True(UICamera.Click(GameObject.Find("UI Root (2D) - Info/" + name))); }
 	static int Logged(string line) { return EngineHost.Log.Count(l => l == line); }

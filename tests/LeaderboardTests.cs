@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// J18: leaderboards through the Game Center stand-in, where the player is never signed in.
+// Leaderboards through the Game Center stand-in, where the player is never signed in.
 public class LeaderboardTests : GameTest {
 	[Fact]
 	public void OnIOSTheLeaderboardButtonGreysOutAndOpensNothing() {

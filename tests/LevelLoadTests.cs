@@ -3,7 +3,7 @@ using PathologicalGames;
 using UnityEngine;
 using Xunit;
 
-// J4: from the selected level through the loading scene into "Selection", the dungeon loaded into it, and the
+// From the selected level through the loading scene into "Selection", the dungeon loaded into it, and the
 // cross fade into the dungeon.
 public class LevelLoadTests : GameTest {
 	static GameObject Enter { get { return GameObject.Find("UI Root (2D) - Selection/Enter Dungeon"); } }

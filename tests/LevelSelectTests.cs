@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J3: the level windows of the main scene.
+// The level windows of the main scene.
 public class LevelSelectTests : GameTest {
 	static Transform Window(string name) {
 		UIPanel panel = GameObject.Find("UI Root").transform.Find(name).GetComponent<UIPanel>();

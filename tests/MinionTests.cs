@@ -41,7 +41,7 @@ public class MinionTests : GameTest {
 	static SpawnPool Pool(string name) { return PoolManager.Pools[name]; }
 	static T Item<T>(string menu, int slot) where T : Component { return Find(menu + "/Dial").transform.GetChild(slot).GetComponent<T>(); }
 
-	// J6: a ground tap opens the new-unit dial at the tap; turning it to the Human and clicking pays and places one.
+	// A ground tap opens the new-unit dial at the tap; turning it to the Human and clicking pays and places one.
 	[Fact]
 	public void GroundTapDialTurnAndClickPlaceAMinionThatWalksIn() {
 		Dungeon();
@@ -68,7 +68,7 @@ public class MinionTests : GameTest {
 		Assert.True(EngineHost.RunUntil(() => Vector3.Distance(minion.position, point) < 1f, 90));
 	}
 
-	// J7: a tap on the placed minion opens its dial: upgrade, heal, move and delete.
+	// A tap on the placed minion opens its dial: upgrade, heal, move and delete.
 	[Fact]
 	public void MinionDialUpgradesHealsMovesAndDeletesTheTappedMinion() {
 		Dungeon();

@@ -9,7 +9,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-// J19: news fetched over HTTP from a server on 127.0.0.1 that the test runs.
+// News fetched over HTTP from a server on 127.0.0.1 that the test runs.
 public class NewsTests : GameTest {
 	// Records each asked path, then answers with one body; at most 10 requests, stopped on Dispose.
 	sealed class NewsServer : IDisposable {

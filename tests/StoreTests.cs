@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J15: the store panel, and the demo build's store that sells and unlocks nothing.
+// The store panel, and the demo build's store that sells and unlocks nothing.
 public class StoreTests : GameTest {
 	static string Id(LevelLookupTypes code) { return LevelLookup.GetStoreIdForCode(code); }
 	static Transform Store { get { return GameObject.Find("UI Root/Store Panel").transform; } }

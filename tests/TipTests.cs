@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J13: the TipManager of a dungeon level's UI: tips slide into a corner, stay their time or until tapped.
+// The TipManager of a dungeon level's UI: tips slide into a corner, stay their time or until tapped.
 public class TipTests : GameTest {
 	const string Mana = "Tip Right Bottom: Mana comes back over time.", Gold = "Tip Right Top: Your gold is running low!";
 	const string Wheel = "Tip Left Bottom: Spin the wheel to pick a minion.", Speed = "Tap the speed button to play faster.";

@@ -3,7 +3,7 @@ using PathologicalGames;
 using UnityEngine;
 using Xunit;
 
-// J22: the trailer scene plays its script through its triggers and listeners.
+// The trailer scene plays its script through its triggers and listeners.
 public class TrailerTests : GameTest {
 	static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 	static bool Playing(string unit, string clip) { return GameObject.Find(unit).GetComponentInChildren<Animation>().IsPlaying(clip); }

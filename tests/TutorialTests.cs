@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J14: the tutorial level from its button: the selection steps of the "Tutorial" scene, then the dungeon steps that
+// The tutorial level from its button: the selection steps of the "Tutorial" scene, then the dungeon steps that
 // the additive "Tutorial Dungeon" adds, each waiting for its action; then "OnTutorialFinished".
 public class TutorialTests : GameTest {
 	static GameObject Find(string path) { return GameObject.Find(path); }
