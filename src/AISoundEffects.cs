@@ -30,8 +30,7 @@ public class AISoundEffects : MonoBehaviour
 	IEnumerator PlayMelee()
 	{
 		AudioController.Play(melee);
-		float val = Random.Range(0, 1.0f);
-		yield return new WaitForSeconds(meleeDelay + val);
+		yield return new WaitForSeconds(meleeDelay + Random.Range(0, 1.0f));
 		AudioController.Play(melee);
 	}	
 	

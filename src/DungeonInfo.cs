@@ -14,8 +14,7 @@ public class DungeonInfo : MonoBehaviour {
 	
 	void Awake() {
 		title = transform.Find("Title").GetComponent<UILabel>();
-		var ge = transform.Find("Gold");
-		gold = ge.GetComponent<UILabel>();
+		gold = transform.Find("Gold").GetComponent<UILabel>();
 		Messenger<int>.AddListener("GoldChanged", OnGoldChanged);
 	}
 	

@@ -78,7 +78,7 @@ public class GameManager : MonoBehaviour {
 			string eventName = VolumeMapper.GetEvent(values[i]);
             // Volumes are stored as 0 to 100 integers with 100 as the default; 75 is broadcast as
             // 0.75.
-            float volume = (float)AISPlayerPrefs.GetInt(key, 100) / 100f;
+            float volume = AISPlayerPrefs.GetInt(key, 100) / 100f;
 			Messenger<float>.Broadcast(eventName, volume);
 		}
 	}

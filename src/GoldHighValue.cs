@@ -29,8 +29,7 @@ public class GoldHighValue : MonoBehaviour {
 	}
 
 	public int GetHighGoldAmount(string levelName) {
-        int existingHigh = AISPlayerPrefs.GetInt(levelName + "-Gold");
-		return existingHigh;
+        return AISPlayerPrefs.GetInt(levelName + "-Gold");
 	}
 	
 }

@@ -34,8 +34,7 @@ public class SliderChange : MonoBehaviour {
 	void GetStoredValue() {
 		// Missing key defaults to 100, full volume; 80 stored gives slider value 0.8.
 		currentValue = AISPlayerPrefs.GetInt(playerPrefsKey, 100);
-		float val = currentValue / 100f;
-		slider.sliderValue = val;
+		slider.sliderValue = currentValue / 100f;
 	}
 
 	/// <summary>

@@ -46,8 +46,7 @@ public class StartupManager : MonoBehaviour {
 		for (int i = 0; i < startupListeners.Count; i++) {
 			GameObject go = startupListeners[i];
 			if (go != null){
-				StartupListener l = go.GetComponent<StartupListener>();
-				l.StartUp();
+				go.GetComponent<StartupListener>().StartUp();
 				yield return new WaitForSeconds(delay);
 			}
 		}

@@ -53,8 +53,7 @@ public class TargetingBase : MonoBehaviour
 
     protected virtual Collider[] FindColliders(float zoneOfControl)
     {
-        Collider[] col = Physics.OverlapSphere(_myPosition, zoneOfControl, enemyLayer);
-        return col;
+        return Physics.OverlapSphere(_myPosition, zoneOfControl, enemyLayer);
     }
 
     protected virtual void ProcessAllColliders(Collider[] colliders)

@@ -416,7 +416,7 @@ public class TipManager : MonoBehaviour
         
         // Worked example: with a screen 1024 wide, halfWidth is 513. On the left side x becomes
         // -(513 + tipWidth).
-        float halfWidth = ((float)Screen.width / 2.0f) + 1.0f;
+        float halfWidth = (Screen.width / 2.0f) + 1.0f;
         int x = (int)halfWidth;
         Debug.Log("FindMaxWidthWithPivot: x = " + x);
         if (tween == this.leftBottomTween || tween == this.leftTopTween) 

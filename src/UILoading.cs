@@ -28,8 +28,7 @@ public class UILoading : MonoBehaviour {
 		AsyncOperation async = Application.LoadLevelAsync(levelName);
 		// The bar follows async.progress each frame until loading is done.
 		while(!async.isDone) {
-            var progress = async.progress;
-			progressBar.sliderValue = progress;
+			progressBar.sliderValue = async.progress;
 			yield return null;
 		}
 	}

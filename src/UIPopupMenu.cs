@@ -170,7 +170,7 @@ public class UIPopupMenu : MonoBehaviour {
 	}
 
 	void OnExistingUnit(UIExistingMenuDialItem unit) {
-		Messenger<MenuArgs>.Broadcast("DeployBuff", new MenuArgs((BaseConfig)unit.Config, unit.Minion));
+		Messenger<MenuArgs>.Broadcast("DeployBuff", new MenuArgs(unit.Config, unit.Minion));
 		hideMenu();
 	}
 	

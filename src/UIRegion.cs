@@ -22,11 +22,11 @@ public class UIRegion : MonoBehaviour {
         Camera cachedCamera = _uiCamera.cachedCamera;
 
         // Skip events outside the camera's viewport
-        Vector3 pos = cachedCamera.ScreenToViewportPoint( (Vector3)position );
+        Vector3 pos = cachedCamera.ScreenToViewportPoint( position );
         if (pos.x < 0f || pos.x > 1f || pos.y < 0f || pos.y > 1f) return false;
 
         // Raycast into the screen
-        Ray ray = cachedCamera.ScreenPointToRay( (Vector3)position );
+        Ray ray = cachedCamera.ScreenPointToRay( position );
 
         // A layer must be both visible to the camera and in the event mask to count.
         int mask = cachedCamera.cullingMask & (int)_uiCamera.eventReceiverMask;
