@@ -7,19 +7,19 @@ public class MenuArgs {
 
 	public MenuArgs(BaseConfig c, Vector3 s) {
 		config = c;
-		screenPosition = s;
+		worldPosition = s;
 		gameObject = null;
 	}
 
 	/// <summary>
-	/// Leaves screenPosition at its default zero vector when a target object is given.
+	/// Leaves worldPosition at its default zero vector when a target object is given.
 	/// </summary>
 	public MenuArgs(BaseConfig c, GameObject g) {
 		config = c;
 		gameObject = g;
 	}
 
-	public Vector3 screenPosition { get; private set; }
+	public Vector3 worldPosition { get; private set; }
 
 	public BaseConfig config { get; private set; }
 

@@ -27,12 +27,12 @@ public class MinionSpawner : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// MenuArgs.screenPosition holds the world point of the ground tap. The gold and mana were
+	/// MenuArgs.worldPosition holds the world point of the ground tap. The gold and mana were
 	/// already charged by the dial item.
 	/// </summary>
 	void OnDeployMinion(MenuArgs args) {
 		BaseConfig config = args.config;
-		Vector3 target = args.screenPosition;
+		Vector3 target = args.worldPosition;
 
 		Transform minion = PoolManager.Pools[config.groupName].Spawn(config.unitPrefab, SceneManager.Instance.barracksPosition, Quaternion.identity);
 		// Named after the unit, as the tutorial finds minions by name.
@@ -45,7 +45,7 @@ public class MinionSpawner : MonoBehaviour {
 
 	void OnDeployItem(MenuArgs args) {
 		BaseConfig config = args.config;
-		PoolManager.Pools[config.groupName].Spawn(config.unitPrefab, args.screenPosition, Quaternion.identity);
+		PoolManager.Pools[config.groupName].Spawn(config.unitPrefab, args.worldPosition, Quaternion.identity);
 	}
 
 	void OnShowTeleport(Vector3 position) {
