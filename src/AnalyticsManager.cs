@@ -170,13 +170,13 @@ public class AnalyticsManager : MonoBehaviour
 
         for (int c = 0; c < classCount; c++) {
             for (int r = 0; r < raceCount; r++) {
-                string classNames = ((UnitClass)c).ToString ();
-                string raceNames = ((UnitRace)r).ToString ();
+                string className = ((UnitClass)c).ToString ();
+                string raceName = ((UnitRace)r).ToString ();
 
                 int value = SceneManager.Instance.MinionsSpawnedCount [c, r];
-                API.Design.NewEvent (string.Format ("minions:used:{0}:{1}", classNames, raceNames), value);
+                API.Design.NewEvent (string.Format ("minions:used:{0}:{1}", className, raceName), value);
                 // Swapped order, as in OnUpgradeMinion, so either dimension can be grouped first.
-                API.Design.NewEvent (string.Format ("minions:used:{1}:{0}", classNames, raceNames), value);
+                API.Design.NewEvent (string.Format ("minions:used:{1}:{0}", className, raceName), value);
             }
         }
     }

@@ -16,10 +16,10 @@ public class DungeonLoaded : MonoBehaviour {
 	
 	void OnDungeonSceneLoaded() {
 		collider.enabled = true;
-		var ce = GetComponents<UIButton>();
-		for (int i = 0; i < ce.Length; ++i) {
+		var buttons = GetComponents<UIButton>();
+		for (int i = 0; i < buttons.Length; ++i) {
 			// Resets hover or pressed looks picked up while it was disabled.
-			ce[i].state = UIButtonColor.State.Normal;
+			buttons[i].state = UIButtonColor.State.Normal;
 		}
 	}
 	

@@ -6,8 +6,8 @@ public class MoveAfterKillListener : MonoBehaviour
 
     private void OnKillEnemy()
 	{
-	    // Needs a UnitPathListener on this object; the local shadows the path field.
-	    var path = GetComponent<UnitPathListener>();
-		path.NewPath(this.path);
+	    // Needs a UnitPathListener on this object.
+	    var pathListener = GetComponent<UnitPathListener>();
+		pathListener.NewPath(this.path);
 	}
 }

@@ -48,12 +48,12 @@ public class RangeCombatListener : NextUnitListener
 	
 	private void FireAmmo()
 	{
-	    const string name = "effects";
+	    const string poolName = "effects";
         var middle = transform.position;
         // The missile spawns at the mid-height of this unit's collider rather than at its feet.
         middle.y = collider.bounds.center.y;
 	    // Uses the effects pool, the same pool TrailerMissileTracking despawns to.
-	    var clone = PoolManager.Pools[name].Spawn(missilePrefab, middle, transform.rotation);
+	    var clone = PoolManager.Pools[poolName].Spawn(missilePrefab, middle, transform.rotation);
 		clone.SendMessage("OnRangeAttack", target);
 	}
 

@@ -9,23 +9,23 @@ public class SkinnedMeshCombiner : MonoBehaviour
 {
 	
 	void  Start (){
-		var meshFilters = GetComponentsInChildren<SkinnedMeshRenderer>();
+		var renderers = GetComponentsInChildren<SkinnedMeshRenderer>();
  
 		var bones = new List<Transform>();
 		var boneWeights = new List<BoneWeight>();
 		var combines = new List<CombineInstance>();
 		var textures = new List<Texture2D>();
 		
-		int totalVertexCount = 0;
-		foreach ( SkinnedMeshRenderer smr in meshFilters ){
-			totalVertexCount += smr.sharedMesh.subMeshCount;
+		int totalSubMeshCount = 0;
+		foreach ( SkinnedMeshRenderer smr in renderers ){
+			totalSubMeshCount += smr.sharedMesh.subMeshCount;
 		}
 		// Each slot i is later filled with the vertex count of mesh i, used to find which packed
 		// rect a combined vertex belongs to.
-		int[] triangleCount = new int[totalVertexCount];
+		int[] vertexCounts = new int[totalSubMeshCount];
 		int count = 0;
-		for (int i = 0; i < meshFilters.Length; i++) {
-			SkinnedMeshRenderer smr = meshFilters[i];
+		for (int i = 0; i < renderers.Length; i++) {
+			SkinnedMeshRenderer smr = renderers[i];
 			//Adjust boneIndex
 			var boneweights = smr.sharedMesh.boneWeights;
 			foreach(var bw in boneweights){
@@ -53,7 +53,7 @@ public class SkinnedMeshCombiner : MonoBehaviour
 			// Set up the CombineInstance for this mesh
 			CombineInstance ci = new CombineInstance();
 			ci.mesh = smr.sharedMesh;
-			triangleCount[i] = ci.mesh.vertexCount;
+			vertexCounts[i] = ci.mesh.vertexCount;
 			ci.transform = smr.transform.localToWorldMatrix;
 			combines.Add(ci);
 			//Destroy the source object
@@ -79,19 +79,19 @@ public class SkinnedMeshCombiner : MonoBehaviour
 		Vector2[] originalUV = r.sharedMesh.uv;
 		Vector2[] atlasUV = new Vector2[originalUV.Length];
 		//Build new uvs
-		int i1 = 0;
+		int meshIndex = 0;
 		int j = 0;
 		for (int i = 0; i < atlasUV.Length; i++) {
 			// Maps the 0..1 UV into the packed rect; with xMin 0.5, xMax 1 and u 0.5 this gives
 			// 0.75.
-			atlasUV[i].x = Mathf.Lerp(packingResult[i1].xMin,packingResult[i1].xMax,originalUV[i].x);
-			atlasUV[i].y = Mathf.Lerp(packingResult[i1].yMin,packingResult[i1].yMax,originalUV[i].y);
+			atlasUV[i].x = Mathf.Lerp(packingResult[meshIndex].xMin,packingResult[meshIndex].xMax,originalUV[i].x);
+			atlasUV[i].y = Mathf.Lerp(packingResult[meshIndex].yMin,packingResult[meshIndex].yMax,originalUV[i].y);
 			// Moves to the next rect once this mesh's vertices are used up, relying on merged
 			// vertices keeping mesh order.
-			if(i + 1 >= triangleCount[i1] + j)
+			if(i + 1 >= vertexCounts[meshIndex] + j)
 			{
-				j += triangleCount[i1];
-				i1++;
+				j += vertexCounts[meshIndex];
+				meshIndex++;
 			}
 		}
 		Material newMaterial = new Material(Shader.Find("Diffuse"));

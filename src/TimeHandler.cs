@@ -12,18 +12,18 @@ public class TimeHandler : MonoBehaviour {
 	public static event System.Action OnGameResume;
 	public static event Action<bool, bool> GameSpeedChanged;
 	float[] timeScales;
-	int timeScalesCount;
+	int lastTimeScaleIndex;
   private int initialTimeScaleIndex;
 	
 	/// <summary>
 	/// Index into timeScales; 4 is the 1.0 entry, so play starts at normal speed.
 	/// </summary>
-	int timeChangeCount = 4; 
+	int timeScaleIndex = 4; 
 	
 	void Awake () {
     timeScales = new float[] {0.33f, 0.5f, 0.7f, 0.9f, 1.0f, 1.5f, 2.0f, 3.2f, 5.0f };
-		// Holds the last valid index (8), not the count.
-		timeScalesCount = timeScales.Length - 1;
+		// Holds the last valid index (8).
+		lastTimeScaleIndex = timeScales.Length - 1;
     initialTimeScaleIndex = 4;
 	}
 
@@ -49,7 +49,7 @@ public class TimeHandler : MonoBehaviour {
 	}
 
   private void onGameSpeedReset() {
-    timeChangeCount = initialTimeScaleIndex;
+    timeScaleIndex = initialTimeScaleIndex;
 	  SetTimeScale();
   }
 	void onGameStart() {
@@ -76,21 +76,21 @@ public class TimeHandler : MonoBehaviour {
 
 	void onGameSpeedIncrease() {
 		// Clamped to 0..8, so repeated presses at either end leave the speed unchanged.
-		timeChangeCount = Mathf.Clamp(timeChangeCount += 1, 0, timeScalesCount);
+		timeScaleIndex = Mathf.Clamp(timeScaleIndex += 1, 0, lastTimeScaleIndex);
 		SetTimeScale();
 	}
 
 	void onGameSpeedDecrease() {
-		timeChangeCount = Mathf.Clamp(timeChangeCount -= 1, 0, timeScalesCount);
+		timeScaleIndex = Mathf.Clamp(timeScaleIndex -= 1, 0, lastTimeScaleIndex);
 		SetTimeScale();
 	}
 
 	void SetTimeScale() {
-		Time.timeScale = timeScales[timeChangeCount];
+		Time.timeScale = timeScales[timeScaleIndex];
 		if (GameSpeedChanged != null) {
-			bool atMin = timeChangeCount == 0;
+			bool atMin = timeScaleIndex == 0;
 			// atMin and atMax let listeners disable the speed buttons at the ends of the range.
-			bool atMax = timeChangeCount == timeScalesCount;
+			bool atMax = timeScaleIndex == lastTimeScaleIndex;
 			GameSpeedChanged(atMin, atMax);
 		}
 	}

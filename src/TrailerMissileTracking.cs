@@ -59,8 +59,8 @@ public class TrailerMissileTracking : MonoBehaviour
 		// Once this missile is marked for despawn, later trigger entries are ignored.
 		if (despawn) return;
 		
-		var layerName = LayerMask.NameToLayer("Enemy");
-		if (other.gameObject.layer == layerName)
+		var enemyLayer = LayerMask.NameToLayer("Enemy");
+		if (other.gameObject.layer == enemyLayer)
 		{
 			despawn = true;
 			var group = PoolManager.Pools["effects"];

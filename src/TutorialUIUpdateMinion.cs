@@ -15,9 +15,9 @@ public class TutorialUIUpdateMinion : MonoBehaviour {
         ObjectSelector.MinionTapped += onMinionTapped;
 
         // enable MinionBase colliders
-        Object[] colliders = FindObjectsOfType(typeof(MinionBase));
+        Object[] minions = FindObjectsOfType(typeof(MinionBase));
         
-        foreach (Object o in colliders) {
+        foreach (Object o in minions) {
             
             if (o.name.StartsWith(unitName)) {
                 ((MinionBase)o).collider.enabled = true;
@@ -29,7 +29,7 @@ public class TutorialUIUpdateMinion : MonoBehaviour {
 	/// The wheel is reset before selection is switched off and the handler removed, so exactly one
 	/// tap advances the step.
 	/// </summary>
-	void onMinionTapped(GameObject ground, Vector2 screenPos) {
+	void onMinionTapped(GameObject minion, Vector2 screenPos) {
 
         // set center wheel to base/known state before selecting
         Collider c1 = positionOne.GetComponentInChildren<Collider>();

@@ -4,8 +4,8 @@ public class TweenAwakeAlpha : MonoBehaviour
 {
     private void Awake ()
     {
-        var tex = GetComponent<UIWidget>();
+        var widget = GetComponent<UIWidget>();
         // The widget starts fully transparent and needs a UIWidget on this object.
-        tex.alpha = 0;
+        widget.alpha = 0;
     }
 }

@@ -101,7 +101,7 @@ public class UIPopupMenu : MonoBehaviour {
 		activeMenu = existingMinionMenu;
 		
 		calculateTouchedPosition(screenPos);
-		MoveGameCamera(minion.transform.position);
+		showTeleport(minion.transform.position);
 		
 		Messenger<GameObject>.Broadcast("ShowPopup", activeMenu);
 		
@@ -141,14 +141,14 @@ public class UIPopupMenu : MonoBehaviour {
 		isActive = true;
 		activeMenu = newUnitMenu;
 
-		MoveGameCamera(_touchedPosition);
+		showTeleport(_touchedPosition);
 		
 		Messenger<GameObject>.Broadcast("ShowPopup", activeMenu);
 		
 		activeMenu.BroadcastMessage("OnGroundMenuShown", _touchedPosition);
 	}
 	
-	void MoveGameCamera(Vector3 toPosition) {
+	void showTeleport(Vector3 toPosition) {
 		Messenger<Vector3>.Broadcast("ShowTeleport", toPosition);
 	}
 	

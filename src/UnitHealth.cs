@@ -85,7 +85,7 @@ public class UnitHealth : MonoBehaviour {
 	/// The argument is ignored; a heal always restores 30% of max, e.g. max 50 heals 15, capped at
 	/// max.
 	/// </summary>
-	public void OnHeal(int a)
+	public void OnHeal(int healAmount)
 	{
 		int amount = Mathf.RoundToInt(maxHitpoints * 0.3f);
 		hitpoints += amount;

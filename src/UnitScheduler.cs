@@ -100,13 +100,13 @@ public class UnitScheduler : MonoBehaviour {
 		penaltiesAdd.Add(penalty);
 	}
 
-	private void updatePenalty(PenaltyInfo info, bool walk) {
+	private void updatePenalty(PenaltyInfo info, bool add) {
 		// Example: penaltyBoundsFactor 4 gives a 4x4x4 box centred on info.center.
 		Vector3 size = Vector3.one * penaltyBoundsFactor;
 		Bounds b = new Bounds(info.center, size);
     GraphUpdateObject guo = new GraphUpdateObject(b);
     // The update resets the area's penalty before adding, so a clear adds nothing.
-    guo.addPenalty = walk ? info.amount : 0;
+    guo.addPenalty = add ? info.amount : 0;
 		AstarPath.active.UpdateGraphs(guo);
 	}
 }

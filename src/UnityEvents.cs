@@ -29,14 +29,14 @@ public class UnityEvents : MonoBehaviour
         Invoke("FireInt", 1f);
 
 
-        IEnumerable transforms = new[] { Vector3.zero, Vector3.one, Vector3.up };
+        IEnumerable positions = new[] { Vector3.zero, Vector3.one, Vector3.up };
 
-        DoPositionStuff(transforms);
+        DoPositionStuff(positions);
     }
 
-    void DoPositionStuff(IEnumerable transforms)
+    void DoPositionStuff(IEnumerable positions)
     {
-        foreach( Vector3 t in transforms )
+        foreach( Vector3 t in positions )
         {
             Debug.Log("X position is " + t.x);
         }

@@ -18,7 +18,7 @@ namespace UnityEngine {
 		public AnimationClip clip;
 		public float speed = 1f, weight;
 		public WrapMode wrapMode;
-		internal WrapMode playing;
+		internal WrapMode playWrapMode;
 		bool m_Enabled;
 		float m_Time, m_Since;
 
@@ -36,7 +36,7 @@ namespace UnityEngine {
 
 
 		internal bool IsPlaying {
-			get { return m_Enabled && (playing == WrapMode.Loop || playing == WrapMode.PingPong || playing == WrapMode.ClampForever || time < length); }
+			get { return m_Enabled && (playWrapMode == WrapMode.Loop || playWrapMode == WrapMode.PingPong || playWrapMode == WrapMode.ClampForever || time < length); }
 		}
 	}
 
@@ -70,7 +70,7 @@ namespace UnityEngine {
 		public bool Play(string name, PlayMode mode = PlayMode.StopSameLayer) {
 			AnimationState s = this[name];
 			Stop();
-			s.playing = s.wrapMode != WrapMode.Default ? s.wrapMode : wrapMode != WrapMode.Default ? wrapMode : s.clip != null ? s.clip.wrapMode : WrapMode.Default;
+			s.playWrapMode = s.wrapMode != WrapMode.Default ? s.wrapMode : wrapMode != WrapMode.Default ? wrapMode : s.clip != null ? s.clip.wrapMode : WrapMode.Default;
 			s.time = 0f;
 			s.weight = 1f;
 			s.enabled = true;
